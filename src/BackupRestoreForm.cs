@@ -239,7 +239,7 @@ namespace TpsViewTorvavelInterface
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TpsViewTorvavelInterface.BackupRestoreForm));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(global::TpsViewTorvavelInterface.BackupRestoreForm));
             this.b_Backup = new ABB.Robotics.Tps.Windows.Forms.Button();
             this.b_Restore = new ABB.Robotics.Tps.Windows.Forms.Button();
             this.tb_Backup = new ABB.Robotics.Tps.Windows.Forms.TextBox();

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 using ABB.Robotics.Tps.Windows.Forms;
 using TpsViewTorvavelInterface.FPHelpers;
 using TpsViewTorvavelInterface.TorvavelHelpers;

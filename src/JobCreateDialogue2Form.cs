@@ -3,14 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using Chg_MenuInterface;
 using ABB.Robotics.Controllers;
 using ABB.Robotics.Controllers.IOSystemDomain;
-using ABB.Robotics.Controllers.FileSystemDomain;
 using ABB.Robotics.Controllers.RapidDomain;
-using ABB.Robotics.Controllers.ProcessDomain;
-using ABB.Robotics.Controllers.FileTransfer;
-using TpsViewArc;
 
 namespace TpsViewTorvavelInterface {
 	public class JobCreateDialogue2Form : ABB.Robotics.Tps.Windows.Forms.TpsForm {

@@ -6,11 +6,9 @@ using ABB.Robotics.Tps.Windows.Forms;
 using System.Globalization;
 
 using TpsViewTorvavelInterface.TorvavelHelpers;
-using ABB.Robotics.Controllers.UserDomain;
 using TpsViewTorvavelInterface.ControllerHelpers;
 using ABB.Robotics.Controllers.IOSystemDomain;
 using System.Drawing;
-using ABB.Robotics.Controllers.EventLogDomain;
 using TpsViewTorvavelInterface.FPHelpers;
 
 using ListView = ABB.Robotics.Tps.Windows.Forms.ListView;

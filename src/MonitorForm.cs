@@ -650,6 +650,62 @@ namespace TpsViewTorvavelInterface
 		}
 		#endregion
 
+		#region ConnectRapidData
+		/// <summary>
+		/// ConnectRapidData, the counterpart of DisconnectRapiddata. Reads the weld system's
+		/// equipment I/O attributes VoltageMeas, CurrentMeas, WireFeedMeas (analog inputs),
+		/// TcpSpeed (analog output) and JobPort (group signal). aoTCPSpeed and _sig_JobNo are
+		/// kept by DisconnectRapiddata, so they are looked up only once.
+		/// </summary>
+		void ConnectRapidData()
+		{
+			if (_RapidDataConnected)
+			{
+				DisconnectRapiddata();
+			}
+			try
+			{
+				using (ConfigurationDatabaseHelper cfdb = new ConfigurationDatabaseHelper(_Controller))
+				{
+					string fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "VoltageMeas");
+					if (fpAP_IO_Name != String.Empty)
+					{
+						aiVoltageMeas = _Controller.IOSystem.GetSignal(fpAP_IO_Name);
+						if (aiVoltageMeas != null) aiVoltageMeas.Changed += new SignalChangedEventHandler(aiVoltageMeas_Changed);
+					}
+					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "CurrentMeas");
+					if (fpAP_IO_Name != String.Empty)
+					{
+						aiCurrentMeas = _Controller.IOSystem.GetSignal(fpAP_IO_Name);
+						if (aiCurrentMeas != null) aiCurrentMeas.Changed += new SignalChangedEventHandler(aiCurrentMeas_Changed);
+					}
+					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "WireFeedMeas");
+					if (fpAP_IO_Name != String.Empty)
+					{
+						aiWireSpeed = _Controller.IOSystem.GetSignal(fpAP_IO_Name);
+						if (aiWireSpeed != null) aiWireSpeed.Changed += new SignalChangedEventHandler(aiWireSpeed_Changed);
+					}
+					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "TcpSpeed");
+					if (aoTCPSpeed == null && fpAP_IO_Name != String.Empty)
+					{
+						aoTCPSpeed = _Controller.IOSystem.GetSignal(fpAP_IO_Name);
+						if (aoTCPSpeed != null) aoTCPSpeed.Changed += new SignalChangedEventHandler(aoTCPSpeed_Changed);
+					}
+					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "JobPort");
+					if (_sig_JobNo == null && fpAP_IO_Name != String.Empty)
+					{
+						_sig_JobNo = _Controller.IOSystem.GetSignal(fpAP_IO_Name) as GroupSignal;
+						if (_sig_JobNo != null) _sig_JobNo.Changed += new SignalChangedEventHandler(_sig_JobNo_Changed);
+					}
+				}
+				_RapidDataConnected = true;
+			}
+			catch (Exception ex)
+			{
+				GTPUMessageBox.Show(this, null, "ConnectRapidData error" + ex.Message);
+			}
+		}
+		#endregion
 		#region ConnectSignals
 		/// <summary>
 		/// ConnectSignals

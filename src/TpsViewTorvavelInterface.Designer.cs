@@ -193,7 +193,7 @@ namespace TpsViewTorvavelInterface
         ControllerHelpers.WeldSystemDefinition wsd = _CommonData.SelectedWeldSystem;
         System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
         TorvavelHelpers.IOState ioState = fronMgr.Open(wsd.IoUnitName);
-        if (ioState == TorvavelHelpers.IOState.Operational)
+        if (ioState == TorvavelHelpers.IOState.Connected)
         {
           fronMgr.FronIO.ResetIO();
 

@@ -287,7 +287,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
         /// the job's schedule. Invariant culture keeps '.' as the decimal mark so the controller
         /// text parses the same under any UI locale.
         /// </summary>
-        public void UpdateJobProcWeldSchedule(Characteristics characteristics, TpsViewTorvavelInterface.FPHelpers.CommonData commonData)
+        public void UpdateJobProcWeldSchedule(Characteristics characteristics, global::TpsViewTorvavelInterface.FPHelpers.CommonData commonData)
         {
             // The characteristic is chosen by the combined line from GetCharacteristicLine; its
             // CharacteristicLine and WireSize are read below, so the lookup must find one.
@@ -362,7 +362,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
         /// Stores one schedule row under the job number in the controller configuration, keyed by
         /// task and arc system.
         /// </summary>
-        private void UpdateProcCFG(int JobNumber, Characteristic Characteristic, string ScheduleName, string Description, string Settings, string Settings2, TpsViewTorvavelInterface.FPHelpers.CommonData commonData)
+        private void UpdateProcCFG(int JobNumber, Characteristic Characteristic, string ScheduleName, string Description, string Settings, string Settings2, global::TpsViewTorvavelInterface.FPHelpers.CommonData commonData)
         {
             try
             {

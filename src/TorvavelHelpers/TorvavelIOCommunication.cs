@@ -6,7 +6,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
     using ABB.Robotics.Controllers;
     using ABB.Robotics.Controllers.IOSystemDomain;
     using ABB.Robotics.Controllers.RapidDomain;
-    using TpsViewTorvavelInterface.ControllerHelpers;
+    using global::TpsViewTorvavelInterface.ControllerHelpers;
 
     public class TorvavelIOCommunication : IDisposable
     {
@@ -331,7 +331,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
 
 
 
-        public bool Write(uint address, uint[] data)
+        public bool Write(uint address, params uint[] data)
         {
             bool writeSuccess = false;
 
