@@ -20,13 +20,17 @@ namespace TpsViewTorvavelInterface.Tests
         public readonly Form Window = new Form();
         public readonly View View;
 
-        /// <summary>Restarts the controller stand-in with configFile (null: the default one), drops
-        /// the view's local copies in /Temp, and starts the view as the host does.</summary>
+        /// <summary>Restarts the controller stand-in on an empty folder with configFile (null: the
+        /// default one), drops the view's local copies in /Temp, and starts the view as the host
+        /// does.</summary>
         public Pendant(string configFile = null, bool isVirtual = false)
         {
             Directory.CreateDirectory("/Temp");
             foreach (string f in Directory.GetFiles("/Temp", "*.xml")) File.Delete(f);
             GTPUMessageBox.Open.Clear();
+            string controllerDir = Path.Combine(Path.GetTempPath(), "ControllerStandIn-tests");
+            if (Directory.Exists(controllerDir)) Directory.Delete(controllerDir, true);
+            Environment.SetEnvironmentVariable("CONTROLLER_DIR", controllerDir);
             ControllerStandIn.Restart(configFile);
             if (isVirtual) ControllerStandIn.SetVirtual(true);
 
