@@ -215,7 +215,8 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers {
 										sBuilder.Append(System.Text.Encoding.ASCII.GetChars(new Byte[]{(Byte) ((Value[i]>>8)& 0xFF)}));
 									}
 								}
-								description = sBuilder.ToString().Trim();
+								// A name of odd length ends in a zero high byte, which is dropped.
+								description = sBuilder.ToString().TrimEnd((char) 0).Trim();
 								// A blank name falls back to "Job_" plus the number, as for
 								// unprogrammed jobs.
 								if(description.Length==0){
