@@ -28,6 +28,7 @@ namespace ABB.Robotics.Controllers
         internal readonly AuthorizationSystem AuthorizationSystem;
         internal volatile bool IsVirtual;
         internal volatile bool DenyGrants;
+        private System.Threading.Timer _rapidKnob;
 
         internal static ControllerState Current
         {
@@ -52,6 +53,7 @@ namespace ABB.Robotics.Controllers
             lock (Gate)
             {
                 _configOverride = configFile;
+                if (_current != null) _current._rapidKnob.Dispose();
                 _current = null;
             }
         }
@@ -72,6 +74,18 @@ namespace ABB.Robotics.Controllers
             FileSystem = new FileSystem(root);
             foreach (string name in new[] { "TEMP", "HOME", "INTERNAL", "RELEASE" })
                 Directory.CreateDirectory(FileSystem.GetEnvironmentVariableValue(name));
+
+            // Knob for a person trying the host: "running" or "stopped" written to the file RAPID in
+            // the controller's folder sets RAPID's execution status (the file is then removed).
+            string knob = Path.Combine(root, "RAPID");
+            _rapidKnob = new System.Threading.Timer(delegate
+            {
+                if (!File.Exists(knob)) return;
+                string status;
+                try { status = File.ReadAllText(knob).Trim(); File.Delete(knob); }
+                catch (IOException) { return; }
+                Rapid.SetStatus("running".Equals(status, StringComparison.OrdinalIgnoreCase) ? ExecutionStatus.Running : ExecutionStatus.Stopped);
+            }, null, 500, 500);
 
             // As an install would: the view's data, shipped beside it, goes to INTERNAL/Torvavel_EIP.
             string installed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Torvavel_EIP");
