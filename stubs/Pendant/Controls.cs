@@ -14,11 +14,11 @@ namespace ABB.Robotics.Tps.Windows.Forms
 
     public static class TpsFont
     {
-        public static readonly Font Font10 = new Font(FontFamily.GenericSansSerif, 10f);
-        public static readonly Font Font10b = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold);
-        public static readonly Font Font11b = new Font(FontFamily.GenericSansSerif, 11f, FontStyle.Bold);
-        public static readonly Font Font12b = new Font(FontFamily.GenericSansSerif, 12f, FontStyle.Bold);
-        public static readonly Font Font18b = new Font(FontFamily.GenericSansSerif, 18f, FontStyle.Bold);
+        public static readonly Font Font10 = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Regular, GraphicsUnit.Pixel);
+        public static readonly Font Font10b = new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static readonly Font Font11b = new Font(FontFamily.GenericSansSerif, 11f, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static readonly Font Font12b = new Font(FontFamily.GenericSansSerif, 12f, FontStyle.Bold, GraphicsUnit.Pixel);
+        public static readonly Font Font18b = new Font(FontFamily.GenericSansSerif, 18f, FontStyle.Bold, GraphicsUnit.Pixel);
     }
 
     public class TpsLabel : WF.Label
