@@ -170,7 +170,7 @@ namespace TpsViewTorvavelInterface
 				this.Invoke(new ExecutionStatusChangedEventHandler(Rapid_ExecutionStatusChangedJM), new object[] {sender, e});
 				return;
 			}
-			if (e.NewStatus == ABB.Robotics.Controllers.RapidDomain.ExecutionStatus.Running)
+			if (e.NewStatus == ABB.Robotics.Controllers.RapidDomain.ExecutionStatus.Running || _controller.IsVirtual)
 			{
 				m_Update.Enabled=false;
 				m_Edit.Enabled=false;
