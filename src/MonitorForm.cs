@@ -222,11 +222,8 @@ namespace TpsViewTorvavelInterface
 			{
 				case 0: //Rapid Data
 					DisconnectSignals();
-					// Creates new meters and a new switch each time the runtime tab is selected;
-					// the previous instances are not removed from their group boxes here.
-					InitializeCustomComponent();
-					// Must follow InitializeCustomComponent, because it sets the limits on the
-					// newly created meters.
+					// The meters and the switch made by the constructor are kept: new ones would
+					// lie over or under them, and only the first switch is bound to its output.
 					UpdateAnalogMetersMinMax();
 					ConnectRapidData();
 					break;
