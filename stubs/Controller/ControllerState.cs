@@ -28,7 +28,7 @@ namespace ABB.Robotics.Controllers
         internal readonly AuthorizationSystem AuthorizationSystem;
         internal volatile bool IsVirtual;
         internal volatile bool DenyGrants;
-        private System.Threading.Timer _rapidKnob;
+        private System.Threading.Timer _knobs;
 
         internal static ControllerState Current
         {
@@ -53,7 +53,7 @@ namespace ABB.Robotics.Controllers
             lock (Gate)
             {
                 _configOverride = configFile;
-                if (_current != null) _current._rapidKnob.Dispose();
+                if (_current != null) _current._knobs.Dispose();
                 _current = null;
             }
         }
@@ -75,16 +75,24 @@ namespace ABB.Robotics.Controllers
             foreach (string name in new[] { "TEMP", "HOME", "INTERNAL", "RELEASE" })
                 Directory.CreateDirectory(FileSystem.GetEnvironmentVariableValue(name));
 
-            // Knob for a person trying the host: "running" or "stopped" written to the file RAPID in
-            // the controller's folder sets RAPID's execution status (the file is then removed).
-            string knob = Path.Combine(root, "RAPID");
-            _rapidKnob = new System.Threading.Timer(delegate
+            // Knobs for a person trying the host, read every half second and then removed: the file
+            // RAPID in the controller's folder holds "running" or "stopped" (RAPID's execution
+            // status), the file SIGNALS lines NAME=VALUE (signal values, inputs too).
+            _knobs = new System.Threading.Timer(delegate
             {
-                if (!File.Exists(knob)) return;
-                string status;
-                try { status = File.ReadAllText(knob).Trim(); File.Delete(knob); }
-                catch (IOException) { return; }
-                Rapid.SetStatus("running".Equals(status, StringComparison.OrdinalIgnoreCase) ? ExecutionStatus.Running : ExecutionStatus.Stopped);
+                string status = TakeKnob(Path.Combine(root, "RAPID"));
+                if (status != null)
+                    Rapid.SetStatus("running".Equals(status.Trim(), StringComparison.OrdinalIgnoreCase) ? ExecutionStatus.Running : ExecutionStatus.Stopped);
+                string signals = TakeKnob(Path.Combine(root, "SIGNALS"));
+                if (signals != null)
+                    foreach (string line in signals.Split('\n'))
+                    {
+                        string[] pair = line.Split('=');
+                        Signal signal = pair.Length == 2 ? IOSystem.GetSignal(pair[0].Trim()) : null;
+                        float value;
+                        if (signal != null && float.TryParse(pair[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
+                            signal.Value = value;
+                    }
             }, null, 500, 500);
 
             // As an install would: the view's data, shipped beside it, goes to INTERNAL/Torvavel_EIP.
@@ -99,6 +107,18 @@ namespace ABB.Robotics.Controllers
             foreach (string unit in Configuration.InstanceNames("EIO/ETHERNETIP_DEVICE"))
                 if (Configuration.Read("EIO", "ETHERNETIP_DEVICE", unit, "VendorId") == "90")
                     PendantStubs.PowerSource.Attach(new Controller(this), unit);
+        }
+
+        private static string TakeKnob(string file)
+        {
+            try
+            {
+                if (!File.Exists(file)) return null;
+                string text = File.ReadAllText(file);
+                File.Delete(file);
+                return text;
+            }
+            catch (IOException) { return null; }
         }
 
         private static void CopyFolder(string from, string to)
