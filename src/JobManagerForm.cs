@@ -983,6 +983,9 @@ namespace TpsViewTorvavelInterface
 			}
 			else
 			{
+				// Lets the poll timer close the progress screen that the restore opened.
+				_UpdateStatus.Finished = true;
+				ti_Update.Enabled = true;
 				OnRestoreReady(_AllJobs);
 			}
 		}

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
+using System.IO;
 using WF = System.Windows.Forms;
 
 namespace ABB.Robotics.Tps.Windows.Forms
@@ -88,15 +89,23 @@ namespace ABB.Robotics.Tps.Windows.Forms
         }
     }
 
-    // Common screen of AlphaPad and the file/folder dialogs: a caption, a text field, OK and Cancel.
+    // Common screen of AlphaPad and the file/folder dialogs: a caption, a text field, OK and Cancel. The file and
+    // folder dialogs add a list of the entries of the controller folder the field names; a click fills the field.
     public class TpsTextDialog : TpsForm
     {
         protected readonly TpsLabel Caption = new TpsLabel();
         protected readonly TextBox Field = new TextBox();
         private readonly CommandBar bar = new CommandBar();
+        private readonly WF.ListBox entries;
+        private readonly List<string> paths = new List<string>();
+        private readonly bool withFiles;
 
-        public TpsTextDialog()
+        public TpsTextDialog() : this(false, false) { }
+
+        // browse: list the folder's sub-folders (and, withFiles, its files matching Pattern) under the field.
+        protected TpsTextDialog(bool browse, bool withFiles)
         {
+            this.withFiles = withFiles;
             BackColor = Color.WhiteSmoke;
             Caption.Font = TpsFont.Font12b;
             Caption.SetBounds(10, 10, 620, 30);
@@ -111,6 +120,14 @@ namespace ABB.Robotics.Tps.Windows.Forms
             Controls.Add(Caption);
             Controls.Add(Field);
             Controls.Add(bar);
+            if (browse)
+            {
+                entries = new WF.ListBox { Font = TpsFont.Font12b, IntegralHeight = false };
+                entries.SetBounds(10, 100, 620, 235);
+                entries.Anchor = WF.AnchorStyles.Top | WF.AnchorStyles.Left | WF.AnchorStyles.Right | WF.AnchorStyles.Bottom;
+                entries.Click += delegate { Pick(entries.SelectedIndex); };
+                Controls.Add(entries);
+            }
         }
 
         public WF.DialogResult DialogResult { get; set; }
@@ -126,6 +143,44 @@ namespace ABB.Robotics.Tps.Windows.Forms
 
         // Leaves without taking the text (what the Cancel button does).
         public void Cancel() { Close(WF.DialogResult.Cancel); }
+
+        // What a click on an entry ("..", a folder ending in "/", a file) does: a folder goes into the field and is
+        // listed, a file goes into the field.
+        public void Pick(string entry) { if (entries != null) Pick(entries.Items.IndexOf(entry)); }
+
+        protected virtual string Pattern { get { return "*"; } }
+
+        private void Pick(int index)
+        {
+            if (index < 0 || index >= paths.Count) return;
+            Field.Text = paths[index];
+            if (Directory.Exists(paths[index])) List();
+        }
+
+        // Lists the folder the field names (the folder of the file it names); an empty field or one outside the
+        // controller's folder takes the controller's HOME.
+        private void List()
+        {
+            string home = Path.GetFullPath(new ABB.Robotics.Controllers.Controller().FileSystem.GetEnvironmentVariableValue("HOME")).TrimEnd('/');
+            string root = Path.GetDirectoryName(home), text = Field.Text.Trim();
+            string folder = text.Length == 0 || Directory.Exists(text) ? text : Path.GetDirectoryName(text);
+            folder = string.IsNullOrEmpty(folder) ? "" : Path.GetFullPath(folder).TrimEnd('/');
+            if (!Directory.Exists(folder) || !(folder + "/").StartsWith(root + "/")) Field.Text = folder = home;
+            entries.Items.Clear();
+            paths.Clear();
+            if (folder != root) Add("..", Path.GetDirectoryName(folder));
+            string[] folders = Directory.GetDirectories(folder), found = withFiles ? Directory.GetFiles(folder, Pattern) : new string[0];
+            Array.Sort(folders, StringComparer.Ordinal);
+            Array.Sort(found, StringComparer.Ordinal);
+            foreach (string f in folders) Add(Path.GetFileName(f) + "/", f);
+            foreach (string f in found) Add(Path.GetFileName(f), f);
+        }
+
+        private void Add(string shown, string path)
+        {
+            entries.Items.Add(shown);
+            paths.Add(path);
+        }
 
         private void Close(WF.DialogResult result)
         {
@@ -144,6 +199,7 @@ namespace ABB.Robotics.Tps.Windows.Forms
             if (Parent != null)
             {
                 DialogResult = WF.DialogResult.None;
+                if (entries != null) List();
                 Field.Focus();
             }
             base.OnParentChanged(e);
@@ -156,19 +212,32 @@ namespace ABB.Robotics.Tps.Windows.Forms
         public bool EnableStringSelectorMenuItem { get; set; }
     }
 
+    // Browses the controller's folders; FileName is the absolute path of the file chosen.
     public class GTPUOpenFileDialog : TpsTextDialog
     {
-        public GTPUOpenFileDialog() { Title = "Open"; }
+        public GTPUOpenFileDialog() : base(true, true) { Title = "Open"; }
         public string FileName { get { return Field.Text; } set { Field.Text = value; } }
         public string DefaultExt { get; set; }
         public string Filter { get; set; }
         public int FilterIndex { get; set; }
         public bool AddExtension { get; set; }
+
+        // The pattern of the filter's FilterIndex-th pair ("XML Files (*.xml)|*.xml" gives "*.xml").
+        protected override string Pattern
+        {
+            get
+            {
+                string[] f = (Filter ?? "").Split('|');
+                int i = 2 * Math.Max(FilterIndex, 1) - 1;
+                return i < f.Length && f[i].Trim().Length > 0 ? f[i].Trim() : "*";
+            }
+        }
     }
 
+    // Browses the controller's folders; SelectedPath is the absolute path of the folder chosen.
     public class GTPUFolderBrowserDialog : TpsTextDialog
     {
-        public GTPUFolderBrowserDialog() { Title = "Select Folder"; }
+        public GTPUFolderBrowserDialog() : base(true, false) { Title = "Select Folder"; }
         public string SelectedPath { get { return Field.Text; } set { Field.Text = value; } }
     }
 
