@@ -132,7 +132,7 @@ namespace TpsViewTorvavelInterface.Tests
             }
             Assert.True(Pendant.Until(() => Pendant.Get<RestoreSelectForm>(br, "_RestoreSelect") == null, 60000));
             Pendant.Until(() => Data(p).TimerProcess == null, 10000);
-            Assert.Same(br, TpsForm.Current);
+            Assert.Same(br, TpsForm.CurrentView);
             return br;
         }
 

@@ -16,7 +16,7 @@ namespace ABB.Robotics.Tps.Windows.Forms
         // Views currently placed somewhere, oldest first; the last one is the current (top-most) view.
         public static ReadOnlyCollection<TpsForm> Shown { get { return shown.AsReadOnly(); } }
 
-        public static TpsForm Current { get { return shown.Count > 0 ? shown[shown.Count - 1] : null; } }
+        public static TpsForm CurrentView { get { return shown.Count > 0 ? shown[shown.Count - 1] : null; } }
 
         public event EventHandler Closed;
 
