@@ -1,7 +1,6 @@
 // Stand-in for the pendant SDK's forms (ABB.Robotics.Tps.Windows.Forms): views, pads, dialogs and message box as plain WinForms controls.
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Drawing;
 using System.IO;
 using WF = System.Windows.Forms;
@@ -13,9 +12,7 @@ namespace ABB.Robotics.Tps.Windows.Forms
     {
         private static readonly List<TpsForm> shown = new List<TpsForm>();
 
-        // Views currently placed somewhere, oldest first; the last one is the current (top-most) view.
-        public static ReadOnlyCollection<TpsForm> Shown { get { return shown.AsReadOnly(); } }
-
+        // The current (top-most) of the views placed somewhere, which stand oldest first in shown.
         public static TpsForm CurrentView { get { return shown.Count > 0 ? shown[shown.Count - 1] : null; } }
 
         public event EventHandler Closed;

@@ -56,9 +56,6 @@ namespace PendantStubs
         /// <summary>Test knob: what FRONTPANELTYPE reads (1 Normal, 4 RCU5000i, 255 Other ...).</summary>
         public int PanelType = 1;
 
-        /// <summary>Test knob: false leaves read and write requests unanswered (the view then times out).</summary>
-        public bool Answering = true;
-
         /// <summary>The power source attached to the unit, or null.</summary>
         public static PowerSource Of(string unitName)
         {
@@ -110,7 +107,6 @@ namespace PendantStubs
                 _readyNewData.Reset();
                 return;
             }
-            if (!Answering) return;
             uint start = _start.GroupValue, quantity = _quantity.GroupValue;
             uint[] values = new uint[_readValues.Length];
             lock (_gate)
@@ -134,7 +130,6 @@ namespace PendantStubs
                 _writeStatus.Reset();
                 return;
             }
-            if (!Answering) return;
             uint start = _start.GroupValue;
             int count = (int)Math.Min(_quantity.GroupValue, (uint)_writeValues.Length);
             uint[] values = new uint[count];
