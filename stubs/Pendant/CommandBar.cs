@@ -22,7 +22,7 @@ namespace ABB.Robotics.Tps.Windows.Forms
     public class MenuItem
     {
         private string text = "";
-        private bool enabled = true, isChecked;
+        private bool enabled = true, isChecked, dockToRight;
 
         public MenuItem()
         {
@@ -38,7 +38,7 @@ namespace ABB.Robotics.Tps.Windows.Forms
         public bool Enabled { get { return enabled; } set { enabled = value; OnChanged(); } }
         public bool Checked { get { return isChecked; } set { isChecked = value; OnChanged(); } }
         public int Width { get; set; }
-        public bool DockToRight { get; set; }
+        public bool DockToRight { get { return dockToRight; } set { dockToRight = value; OnChanged(); } }
         public Image Image { get; set; }
         public Image ImageSelected { get; set; }
         public int Index { get; set; }
@@ -99,6 +99,7 @@ namespace ABB.Robotics.Tps.Windows.Forms
         {
             foreach (WF.Button b in buttons)
                 if (b.Tag == sender) Sync(b);
+            PerformLayout();
         }
 
         private static void Sync(WF.Button b)
