@@ -13,8 +13,7 @@ namespace ABB.Robotics.Controllers.IOSystemDomain
         Analog = 2,
         Group = 4,
         Input = 8,
-        Output = 16,
-        All = Digital | Analog | Group | Input | Output
+        Output = 16
     }
 
     public class SignalState

@@ -258,23 +258,14 @@ namespace ABB.Robotics.Tps.Windows.Forms
 
         public string Message { get; private set; }
         public string Caption { get; private set; }
-        public WF.MessageBoxButtons Buttons { get; private set; }
 
         private GTPUMessageBox(MessageBoxEventHandler cb, string text, string caption, WF.MessageBoxButtons buttons)
         {
             callback = cb;
             Message = text ?? "";
             Caption = caption ?? "";
-            Buttons = buttons;
-            switch (buttons)
-            {
-                case WF.MessageBoxButtons.OKCancel: choices.AddRange(new[] { WF.DialogResult.OK, WF.DialogResult.Cancel }); break;
-                case WF.MessageBoxButtons.YesNo: choices.AddRange(new[] { WF.DialogResult.Yes, WF.DialogResult.No }); break;
-                case WF.MessageBoxButtons.YesNoCancel: choices.AddRange(new[] { WF.DialogResult.Yes, WF.DialogResult.No, WF.DialogResult.Cancel }); break;
-                case WF.MessageBoxButtons.RetryCancel: choices.AddRange(new[] { WF.DialogResult.Retry, WF.DialogResult.Cancel }); break;
-                case WF.MessageBoxButtons.AbortRetryIgnore: choices.AddRange(new[] { WF.DialogResult.Abort, WF.DialogResult.Retry, WF.DialogResult.Ignore }); break;
-                default: choices.Add(WF.DialogResult.OK); break;
-            }
+            if (buttons == WF.MessageBoxButtons.YesNo) choices.AddRange(new[] { WF.DialogResult.Yes, WF.DialogResult.No });
+            else choices.Add(WF.DialogResult.OK);
 
             BackColor = Color.DimGray;
             WF.Panel box = new WF.Panel { Size = new Size(440, 220), BackColor = Color.White, BorderStyle = WF.BorderStyle.FixedSingle };

@@ -187,8 +187,7 @@ namespace PendantStubs
 
         private void SynCalc()
         {
-            Line line = Chosen() ?? LineOf((int)Get("HOST_TAG_JOB_MIG_CHARACTERISTIC_HIGH") * 65536 + (int)Get("HOST_TAG_JOB_MIG_CHARACTERISTIC_LOW"));
-            Program p = ProgramOf(line);
+            Program p = ProgramOf(Chosen() ?? JobLine());
             double wireFeed = Get("HOST_TAG_MIG_VDCOMMAND");
             Put("HOST_TAG_MIG_UPMM", p.V0 + p.Vk * wireFeed);
             Put("HOST_TAG_MIG_IPMM", p.A0 + p.Ak * wireFeed);
@@ -244,7 +243,7 @@ namespace PendantStubs
                 slot.Values[i] = _reg[_jobAddresses[i]];
             for (int i = 0; i < slot.Name.Length; i++)
                 slot.Name[i] = _reg[_nameAddresses[i]];
-            Line line = LineOf((int)Get("HOST_TAG_JOB_MIG_CHARACTERISTIC_HIGH") * 65536 + (int)Get("HOST_TAG_JOB_MIG_CHARACTERISTIC_LOW"));
+            Line line = JobLine();
             int mode = (int)Get("HOST_TAG_JOB_COMMON_PSMODE");
             slot.Type = line != null ? line.Type : mode >= 0 && mode <= 7 ? mode : 0;
             _slots[job] = slot;
@@ -291,8 +290,10 @@ namespace PendantStubs
             return _lines.Find(l => l.Program == program);
         }
 
-        private Line LineOf(int number)
+        // The characteristic line the job registers name.
+        private Line JobLine()
         {
+            int number = (int)Get("HOST_TAG_JOB_MIG_CHARACTERISTIC_HIGH") * 65536 + (int)Get("HOST_TAG_JOB_MIG_CHARACTERISTIC_LOW");
             return _lines.Find(l => l.Number == number);
         }
 
