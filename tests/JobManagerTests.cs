@@ -7,6 +7,7 @@ using TpsViewTorvavelInterface.FPHelpers;
 using TpsViewTorvavelInterface.TorvavelHelpers;
 using Xunit;
 using Button = ABB.Robotics.Tps.Windows.Forms.Button;
+using ComboBox = ABB.Robotics.Tps.Windows.Forms.ComboBox;
 using GTPUMessageBox = ABB.Robotics.Tps.Windows.Forms.GTPUMessageBox;
 using ListView = ABB.Robotics.Tps.Windows.Forms.ListView;
 using MenuItem = ABB.Robotics.Tps.Windows.Forms.MenuItem;
@@ -94,6 +95,9 @@ namespace TpsViewTorvavelInterface.Tests
                 Assert.Equal(8, lines.List.Count);
                 Assert.True(File.Exists(Data(p).LocalMatListFile));
                 Assert.True(File.Exists(Data(p).MatListFile));
+                // Each line keeps its own program's feeder limits, read with its program chosen.
+                Characteristic line1001 = ((Characteristics)Pendant.Call(jm, "pvLoadCharacteristicList", Data(p))).GetCharacteristic(1001);
+                Assert.Equal(new[] { 2.0, 15.0 }, new[] { line1001.WireFeedLimits.Min, line1001.WireFeedLimits.Max });
             }
         }
 
@@ -124,6 +128,9 @@ namespace TpsViewTorvavelInterface.Tests
                 ABB.Robotics.Tps.Windows.Forms.AlphaPad pad = Pendant.Get<ABB.Robotics.Tps.Windows.Forms.AlphaPad>(first, "ap_Edit");
                 pad.SelectedText = "Corner7";
                 pad.Ok();
+                Pendant.Get<ComboBox>(first, "cb_ProcessType").SelectedIndex = 1;   // MIG/MAG Pulse
+                ComboBox material = Pendant.Get<ComboBox>(first, "cb_Material");
+                material.SelectedIndex = material.FindStringExact("Stainless CrNi / Gas: Ar 98% CO2 2%");
                 Pendant.Click(first, "m_Next_Click");
                 JobCreateDialogue2Form second = Pendant.Get<JobCreateDialogue2Form>(jm, "_JobCreate_2");
                 Pendant.Click(second, "m_OK_Click");
@@ -132,8 +139,11 @@ namespace TpsViewTorvavelInterface.Tests
                 Assert.Equal("3", list.Items[2].Text);
                 Assert.Equal("3", list.SelectedItem.Text);
                 string name;
-                Assert.Equal(TorvavelJobType.MIGStandard, Data(p).TorvavelManagerData.LoadJobGetJobType(3, out name));
+                TorvavelManager manager = Data(p).TorvavelManagerData;
+                Assert.Equal(TorvavelJobType.MIGPulse, manager.LoadJobGetJobType(3, out name));
                 Assert.Equal("Corner7", name);
+                Assert.True(manager.LoadJob(3));
+                Assert.Equal(1005, manager.GetJob(3, TorvavelJobType.MIGPulse, "").GetCharacteristicLine());
             }
         }
 

@@ -400,14 +400,14 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
 
 
         /// <summary>
-        /// The mode is written only while RAPID execution is running. At any other time, and on any
+        /// The mode is written only while RAPID execution is not running. At any other time, and on any
         /// exception, the call does nothing.
         /// </summary>
         public void SetWelderMode(TorvavelPowerSourceMode Mode)
         {
             try
             {
-                if (_controller.Rapid.ExecutionStatus == ExecutionStatus.Running)
+                if (_controller.Rapid.ExecutionStatus != ExecutionStatus.Running)
                 {
                     _WelderMode.GroupValue = (uint)Mode;
                 }
@@ -419,7 +419,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
 
 
         /// <summary>
-        /// Writes mode and program number only while RAPID is running. Both branches currently
+        /// Writes mode and program number only while RAPID is not running. Both branches currently
         /// write the same values. _WelderJobNumber is never written here.
         /// </summary>
         public void SetWelderGroupSignals(TorvavelPowerSourceMode Mode, int ProgramNumber)
@@ -427,7 +427,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
 
             try
             {
-                if (_controller.Rapid.ExecutionStatus == ExecutionStatus.Running)
+                if (_controller.Rapid.ExecutionStatus != ExecutionStatus.Running)
                 {
                     if (Mode == TorvavelPowerSourceMode.Job)
                     {
