@@ -56,6 +56,14 @@ namespace ABB.Robotics.Tps.Windows.Forms
     {
         public bool SelectionVisible { get; set; }
         public bool CaretVisible { get; set; }
+
+        // Mono wraps a multi-line box whose window is made in an already shown window (a view pushed by ShowMe)
+        // at its default 100 px width; wrapping again once the window exists takes the box's own width.
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (Multiline && WordWrap) { WordWrap = false; WordWrap = true; }
+        }
     }
 
     // Not editable by typing, like the pendant's; out-of-range SelectedIndex values are ignored.
