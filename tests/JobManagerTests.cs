@@ -179,6 +179,33 @@ namespace TpsViewTorvavelInterface.Tests
         }
 
         [Fact]
+        public void ALowerPowerCorrectionIsNarrowedSoTheFeedStopsAtItsMinimum()
+        {
+            using (Pendant p = new Pendant())
+            {
+                JobManagerForm jm = Open(p);
+                Select(UpdateJobs(jm, p), "1");
+                Pendant.Get<MenuItem>(jm, "m_EditChangeValue").PerformClick();
+                JobEditorForm editor = Pendant.Get<JobEditorForm>(jm, "_JobEditor");
+                ListView values = Pendant.Get<ListView>(editor, "lv_JobEditor_JobList");
+                TextBox box = Pendant.Get<TextBox>(editor, "tb_EditBox");
+                Select(values, "Power correction, lower limit");
+                Pendant.Click(editor, "m_EditNum_Click");
+                box.Text = "-20";
+                Pendant.Click(editor, "m_EditOK_Click");
+                Select(values, "Wire feed");
+                Pendant.Click(editor, "m_EditNum_Click");
+                box.Text = "2.2";
+                Pendant.Click(editor, "m_EditOK_Click");
+
+                // 2.2 lowered by 20 % is under the line's minimum of 2; the correction now ends there.
+                Job job = Pendant.Get<Job>(editor, "_LoadedJob");
+                Assert.Equal(2, job.GetItemLimits("HOST_TAG_JOB_MIG_VDCOMMAND").Min);
+                Assert.Equal(2.0, 2.2 * (1 + job.GetItemNewValue("HOST_TAG_JOB_MIG_JOBPOWERCORR_MIN") / 100), 2);
+            }
+        }
+
+        [Fact]
         public void DeleteAsksThenEmptiesTheSlot()
         {
             using (Pendant p = new Pendant())
@@ -208,6 +235,16 @@ namespace TpsViewTorvavelInterface.Tests
                 Assert.False(io.Read(410, 5, out data));
                 Assert.Null(data);
                 Assert.False(io.Read(65536, 1, out data));
+            }
+        }
+
+        [Fact]
+        public void InJobModeTheNumberGoesToTheJobNumberOutput()
+        {
+            using (Pendant p = new Pendant())
+            {
+                Data(p).TorvavelManagerData.FronIO.SetWelderGroupSignals(TorvavelPowerSourceMode.Job, 7);
+                Assert.Equal(7, (int)new ABB.Robotics.Controllers.Controller().IOSystem.GetSignal("PS1_goJobNumber").Value);
             }
         }
     }

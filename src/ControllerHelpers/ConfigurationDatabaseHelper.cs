@@ -570,7 +570,9 @@ namespace TpsViewTorvavelInterface.ControllerHelpers
         private const int _MaxRobotTasks = 4;
         private const int _MaxArcSystems = 3;
         private static int _RefCount;
-        private bool _isDisposed;
+        // Counts as disposed until the constructor has raised the count, so the finalizer of an
+        // instance whose constructor threw does not lower it.
+        private bool _isDisposed = true;
 
         private static WeldUnitMap _WeldUnitMap;
 
@@ -596,8 +598,9 @@ namespace TpsViewTorvavelInterface.ControllerHelpers
 
                     _isDisposed = false;
                     // The count is raised only after a successful start. Each instance lowers it
-                    // once, whether through Dispose or the finalizer.
-                    _RefCount++;
+                    // once, whether through Dispose or the finalizer (another thread), so both
+                    // change it atomically.
+                    System.Threading.Interlocked.Increment(ref _RefCount);
                 }
                 else
                 {
@@ -711,7 +714,7 @@ namespace TpsViewTorvavelInterface.ControllerHelpers
             if (_isDisposed == false)
             {
                 // Only the last instance to dispose clears the shared map.
-                if (--_RefCount <= 0)
+                if (System.Threading.Interlocked.Decrement(ref _RefCount) <= 0)
                 {
                     if (_WeldUnitMap != null)
                     {

@@ -144,9 +144,9 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
                 // magnitude, so -20 and 20 both lower the feed by 20 %.
                 if (jpcmin.GetNewValue() != 0 && jvdcommand.GetNewValue() * (1 - Math.Abs(jpcmin.GetNewValue()) / 100) < limitmin)
                 {
-                    // Written back negative, with the rule vd / min - 1. Example: vd 10, min 8
-                    // gives -25.
-                    jpcmin.NewValue = -Math.Round((((jvdcommand.GetNewValue() / limitmin) - 1) * 100), 2);
+                    // Written back negative, with the rule 1 - min / vd, so the lowered feed meets
+                    // the minimum. Example: vd 10, min 8 gives -20.
+                    jpcmin.NewValue = -Math.Round(((1 - (limitmin / jvdcommand.GetNewValue())) * 100), 2);
                 }
 
                 JobItem jpcmax = this.GetJobItem("HOST_TAG_JOB_MIG_JOBPOWERCORR_MAX");
@@ -364,6 +364,8 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
         /// </summary>
         private void UpdateProcCFG(int JobNumber, Characteristic Characteristic, string ScheduleName, string Description, string Settings, string Settings2, global::TpsViewTorvavelInterface.FPHelpers.CommonData commonData)
         {
+            // Each write reports whether it went through; one that did not is told below.
+            bool written = true;
             try
             {
                 using (ControllerHelpers.ConfigurationDatabaseHelper cfghelper = new ControllerHelpers.ConfigurationDatabaseHelper(commonData.ControllerData))
@@ -388,7 +390,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
                     }
                     else
                     {
-                        cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
+                        written &= cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
                                                                     commonData.ArcSystemNumber,
                                                                     TorvavelPowerSourceMode.Job,
                                                                     JobNumber,
@@ -396,38 +398,44 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
                                                                     ScheduleName);
                     }
 
-                    cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
+                    written &= cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
                                                             commonData.ArcSystemNumber,
                                                             TorvavelPowerSourceMode.Job,
                                                             JobNumber,
                                                             "Description",
                                                             Description);
 
-                    cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
+                    written &= cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
                                                             commonData.ArcSystemNumber,
                                                             TorvavelPowerSourceMode.Job,
                                                             JobNumber,
                                                             "Settings",
                                                             Settings);
 
-                    cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
+                    written &= cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
                                                             commonData.ArcSystemNumber,
                                                             TorvavelPowerSourceMode.Job,
                                                             JobNumber,
                                                             "Settings2",
                                                             Settings2);
 
-                    cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
+                    written &= cfghelper.Write_TORVAVEL_WELD_SCHEDULES(commonData.TaskNumber,
                                                             commonData.ArcSystemNumber,
                                                             TorvavelPowerSourceMode.Job,
                                                             JobNumber,
                                                             "WireSize",
                                                             Characteristic.WireSize.ToString());
+                    if (!written)
+                    {
+                        throw new Exception("The schedule of job " + JobNumber.ToString() + " could not be written.");
+                    }
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                // Shown on the pendant, so a missing or partly written schedule is not taken for a
+                // stored one.
+                ABB.Robotics.Tps.Windows.Forms.GTPUMessageBox.Show(null, null, "UpdateProcCFG error: " + ex.Message);
             }
 
         }

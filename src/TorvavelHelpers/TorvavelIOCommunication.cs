@@ -155,12 +155,13 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
                     _ioUnitName = ioUnitName;
 
                     // On a real controller the unit is accepted only if its configured VendorId
-                    // equals "90". A virtual controller skips this check. _ioUnitName is already
-                    // stored at this point, so a later Open with the same name skips setup
-                    // entirely and goes straight to the connection probe.
+                    // equals "90". A virtual controller skips this check. The stored name is
+                    // released again, so a later Open with the same name checks the unit anew.
                     if (!_controller.IsVirtual &&
                         _configHelper.ReadProperty(ConfigurationDatabaseHelper.EioTypeName.EioUnit, ioUnitName, "VendorId") != "90")
                     {
+                        this.ResetObject();
+
                         return IOState.Unknown;
                     }
 
@@ -196,6 +197,10 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
             }
             catch (Exception)
             {
+                // A setup that failed part way is released, so the next Open sets the unit up
+                // again instead of taking the half-made signals for a connection.
+                this.ResetObject();
+
                 return IOState.Unknown;
             }
         }
@@ -419,8 +424,8 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
 
 
         /// <summary>
-        /// Writes mode and program number only while RAPID is not running. Both branches currently
-        /// write the same values. _WelderJobNumber is never written here.
+        /// Writes the mode and, in Job mode, the number as the job number, else as the program
+        /// number, only while RAPID is not running.
         /// </summary>
         public void SetWelderGroupSignals(TorvavelPowerSourceMode Mode, int ProgramNumber)
         {
@@ -432,7 +437,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
                     if (Mode == TorvavelPowerSourceMode.Job)
                     {
                         _WelderMode.GroupValue = (uint)Mode;
-                        _WelderProgramNumber.GroupValue = (uint)ProgramNumber;
+                        _WelderJobNumber.GroupValue = (uint)ProgramNumber;
                     }
                     else
                     {
@@ -890,24 +895,37 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
         }
 
         /// <summary>
-        /// The same cleanup runs from the finalizer. The _disposed flag makes repeated calls
+        /// From the finalizer the signals, the helper and the wait handles may be finalized
+        /// already, so only Dispose releases them. The _disposed flag makes repeated calls
         /// harmless.
         /// </summary>
         protected void Dispose(bool disposing)
         {
             if (!_disposed)
             {
-                this.DisposeSignals();
+                if (disposing)
+                {
+                    this.DisposeSignals();
+                }
 
                 if (_controller != null)
                 {
                     _controller = null;
                 }
 
-                if (_configHelper != null)
+                if (disposing && _configHelper != null)
                 {
                     _configHelper.Dispose();
                     _configHelper = null;
+                }
+
+                if (disposing)
+                {
+                    _newDataReadyEvent.Close();
+                    _newDataReadyResetEvent.Close();
+                    _writeEvent.Close();
+                    _writeResetEvent.Close();
+                    _readEvent.Close();
                 }
 
                 _disposed = true;

@@ -279,11 +279,12 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers {
 		/// </summary>
 		/// <returns></returns>
 		public bool CopyJobAndLoad(int jobNo, int toJobNo){
-			// Steps run in order and stop at the first failure; the source job must load before
-			// the target slot is deleted and recreated from it.
+			// Steps run in order and stop at the first failure. The target slot is deleted first,
+			// because deleting loads it; the source job is then loaded, and the target is
+			// recreated from it.
 			try{
-				if(this.LoadJob(jobNo)){
-					if(this.DeleteJob(toJobNo)){
+				if(this.DeleteJob(toJobNo)){
+					if(this.LoadJob(jobNo)){
 						if(this.CreateJobNew(toJobNo)){
 							return this.LoadJob(toJobNo);		
 						}
@@ -676,7 +677,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers {
 				TorvavelTag FTag = TorvavelTags.List.FindTag("HOST_TAG_MATLIST_DATA0");
 				uint[] Values;
 				bool ExitLoop = false;
-				// A failed read does not end this loop.
+				// A failed read ends the line as an empty one, so the caller keeps control.
 				while(ExitLoop==false){
 					if(FronIO.Read((uint) FTag.Address, 4, out Values)){
 						for(int i=0;i<4;i++) {
@@ -722,6 +723,8 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers {
 						}else{
 							ExitLoop = true;
 						}
+					}else{
+						return string.Empty;
 					}
 				}
 				return sBuilder.ToString();
