@@ -229,14 +229,19 @@ namespace TpsViewTorvavelInterface
             int jobNumInt = (int)jobNumUint;
 
 
-            // The job is built only when LoadJob succeeds. Otherwise NewJob keeps its earlier
-            // value, yet NextDialog is still raised, so subscribers cannot assume a fresh job.
+            // The job is built only when LoadJob succeeds. Otherwise the failure is shown and
+            // NextDialog is not raised, so subscribers always get a fresh job.
             if( _TorvavelManager.LoadJob( jobNumInt ) == true )
             {
                 
                 _NewJob = new Job( _JobNumber, _SelectedCharacteristic.JobType, l_JobName.Text );
                 _NewJob.Description = l_Description.Text;
 
+            }
+            else
+            {
+                GTPUMessageBox.Show( null, null, "Failed to load job: " + jobNumInt.ToString() );
+                return;
             }
 
 

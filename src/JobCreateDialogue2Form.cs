@@ -229,7 +229,8 @@ namespace TpsViewTorvavelInterface {
 		}
 
 		private void PositionEditField() {
-			this.tb_EditBox.Text = this._SelectedJobItem.Value.ToString();
+			// The value shown in the row, which holds the edits made so far.
+			this.tb_EditBox.Text = this._SelectedJobItem.NewValue.ToString();
 			// The x offset of the name column width plus 7 places the edit box over the value
 			// column. Row bounds are relative to the list, so the list's own y is added.
 			this.tb_EditBox.Location = 
@@ -532,7 +533,7 @@ namespace TpsViewTorvavelInterface {
 			this.lv_JobEditor_JobList.Location = new Point(0, 84);
 			this.lv_JobEditor_JobList.ShowSelection = true;
 			this.lv_JobEditor_JobList.Size = new Size(640, 263);
-			this.lv_JobEditor_JobList.Sorting = ABB.Robotics.Tps.Windows.Forms.SortOrder.Ascending;
+			this.lv_JobEditor_JobList.Sorting = ABB.Robotics.Tps.Windows.Forms.SortOrder.None;
 			this.lv_JobEditor_JobList.TabIndex = 10;
 			this.lv_JobEditor_JobList.TopItemIndex = 0;
 			this.lv_JobEditor_JobList.View = View.Details;

@@ -68,6 +68,7 @@ namespace TpsViewTorvavelInterface
                 {
                     // Error
                     GTPUMessageBox.Show(null, null as MessageBoxEventHandler, string.Format("This The characteristic line {0} does not exist in the database.\n({1}, {2})", Welding_Procedure, _Characteristics.GetDatabaseName, _Characteristics.GetDatabaseVersion));
+                    Cursor.Current = Cursors.Default;
                 }
                 else
                 {
@@ -258,7 +259,8 @@ namespace TpsViewTorvavelInterface
 
         private void PositionEditField()
         {
-            this.tb_EditBox.Text = this._SelectedJobItem.Value.ToString();
+            // The value shown in the row, which holds the edits made so far.
+            this.tb_EditBox.Text = this._SelectedJobItem.NewValue.ToString();
             // The box goes just right of the name column, over the value column. Item bounds are
             // relative to the list, so the list's top offset is added.
             this.tb_EditBox.Location = new System.Drawing.Point(this.m_Name.Width + 7, this.lv_JobEditor_JobList.SelectedItem.Bounds.Location.Y + this.lv_JobEditor_JobList.Location.Y);
@@ -341,6 +343,12 @@ namespace TpsViewTorvavelInterface
                         this.lv_JobEditor_JobList.Refresh();
                     }
                 }
+            }
+            // Only the value just picked stays checked, so picking the one checked before is not
+            // taken for the current value.
+            foreach (MenuItem item in this.m_Edit.MenuItems)
+            {
+                item.Checked = (item == ClickedItem);
             }
         }
 

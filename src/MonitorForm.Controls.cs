@@ -555,6 +555,16 @@ namespace TpsViewTorvavelInterface
 				}
 				base.OnClick(e);
 			}
+			// The switch's own controller goes with the switch.
+			protected override void Dispose(bool disposing)
+			{
+				if (disposing && _Controller != null)
+				{
+					_Controller.Dispose();
+					_Controller = null;
+				}
+				base.Dispose(disposing);
+			}
 		}
 		#endregion
 

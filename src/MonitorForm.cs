@@ -150,6 +150,11 @@ namespace TpsViewTorvavelInterface
 							_wireSpeedAnalogMeter.Dispose();
 						_wireSpeedAnalogMeter = null;
 
+						// The switch's binding source, with its signal, is made in code as well.
+						if (db_sig_WeldingSimulation != null)
+							db_sig_WeldingSimulation.Dispose();
+						db_sig_WeldingSimulation = null;
+
 						// Both disconnect methods swallow their own exceptions, so base.Dispose is
 						// still reached if the controller link is already gone.
 						DisconnectRapiddata();

@@ -49,8 +49,10 @@ namespace TpsViewTorvavelInterface
       {
         this.Invoke(new ABB.Robotics.Controllers.RapidDomain.ExecutionStatusChangedEventHandler(Rapid_ExecutionStatusChanged), new object[] { sender, e });
       }
-      else
+      else if (b_Monitor.Enabled)
       {
+        // A disabled Monitor means that no power source was found or its I/O unit is not
+        // running; the buttons then stay disabled whatever the program does.
         b_Monitor.Enabled = true;
         if (e.NewStatus == ABB.Robotics.Controllers.RapidDomain.ExecutionStatus.Running)
         {

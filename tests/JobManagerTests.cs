@@ -133,6 +133,15 @@ namespace TpsViewTorvavelInterface.Tests
                 material.SelectedIndex = material.FindStringExact("Stainless CrNi / Gas: Ar 98% CO2 2%");
                 Pendant.Click(first, "m_Next_Click");
                 JobCreateDialogue2Form second = Pendant.Get<JobCreateDialogue2Form>(jm, "_JobCreate_2");
+                // The value goes to the row edited, and a second edit starts from it.
+                Select(Pendant.Get<ListView>(second, "lv_JobEditor_JobList"), "Wire feed");
+                TextBox box = Pendant.Get<TextBox>(second, "tb_EditBox");
+                Pendant.Click(second, "m_Edit_Click");
+                box.Text = "9.5";
+                Pendant.Click(second, "m_EditOK_Click");
+                Pendant.Click(second, "m_Edit_Click");
+                Assert.Equal(9.5.ToString(), box.Text);
+                Pendant.Click(second, "m_EditOK_Click");
                 Pendant.Click(second, "m_OK_Click");
 
                 // The first free number is 3; the new job is listed in order and selected.
@@ -143,7 +152,24 @@ namespace TpsViewTorvavelInterface.Tests
                 Assert.Equal(TorvavelJobType.MIGPulse, manager.LoadJobGetJobType(3, out name));
                 Assert.Equal("Corner7", name);
                 Assert.True(manager.LoadJob(3));
-                Assert.Equal(1005, manager.GetJob(3, TorvavelJobType.MIGPulse, "").GetCharacteristicLine());
+                Job job = manager.GetJob(3, TorvavelJobType.MIGPulse, "");
+                Assert.Equal(1005, job.GetCharacteristicLine());
+                Assert.Equal(9.5, job.GetItemValue("HOST_TAG_JOB_MIG_VDCOMMAND"), 3);
+            }
+        }
+
+        [Fact]
+        public void NextStaysOnTheFirstDialogueWhenTheJobCannotBeLoaded()
+        {
+            using (Pendant p = new Pendant())
+            {
+                JobManagerForm jm = Open(p);
+                Pendant.Get<MenuItem>(jm, "m_EditCreate").PerformClick();
+                JobCreateDialogue1Form first = Pendant.Get<JobCreateDialogue1Form>(jm, "_JobCreate_1");
+                Data(p).TorvavelManagerData.FronIO.Close();   // the connection to the I/O unit is gone
+                Pendant.Click(first, "m_Next_Click");
+                Assert.Equal("Failed to load job: 1", Pendant.Message);
+                Assert.Null(Pendant.Get<JobCreateDialogue2Form>(jm, "_JobCreate_2"));
             }
         }
 
@@ -168,6 +194,10 @@ namespace TpsViewTorvavelInterface.Tests
                 Pendant.Get<TextBox>(editor, "tb_EditBox").Text = "99";
                 Pendant.Click(editor, "m_EditOK_Click");
                 Assert.Equal(max, values.Items[0].SubItems[1].Text);
+                // Opened again, the editor starts from the new value, which OK keeps.
+                Pendant.Click(editor, "m_EditNum_Click");
+                Assert.Equal(max, Pendant.Get<TextBox>(editor, "tb_EditBox").Text);
+                Pendant.Click(editor, "m_EditOK_Click");
                 Pendant.Click(editor, "m_OK_Click");
 
                 TorvavelManager manager = Data(p).TorvavelManagerData;

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using ABB.Robotics.Controllers.RapidDomain;
 using PendantStubs;
 using ABB.Robotics.Tps.Windows.Forms;
 using Xunit;
@@ -43,6 +44,11 @@ namespace TpsViewTorvavelInterface.Tests
             {
                 Pendant.Get<ComboBox>(p.View, "m_SelectArcSystem").SelectedIndex = 1;
                 Assert.Equal("The I/O unit IOUnit3 is not running!", Pendant.Message);
+                foreach (string b in new[] { "b_JobManager", "b_Backup", "b_Monitor" })
+                    Assert.False(Pendant.Get<Button>(p.View, b).Enabled, b);
+                // The program starting and stopping does not enable them again.
+                ControllerStandIn.SetExecutionStatus(ExecutionStatus.Running);
+                ControllerStandIn.SetExecutionStatus(ExecutionStatus.Stopped);
                 foreach (string b in new[] { "b_JobManager", "b_Backup", "b_Monitor" })
                     Assert.False(Pendant.Get<Button>(p.View, b).Enabled, b);
             }

@@ -54,7 +54,14 @@ namespace ABB.Robotics.Tps.Windows.Forms
         public int TopItemIndex { get; set; }
         public float ListViewItemFont { get; set; }
         public ScrollImageSize ScrollButtonSize { get; set; }
-        public new SortOrder Sorting { get; set; }
+        private SortOrder sorting = SortOrder.None;
+
+        // Ascending sorts the rows by their text as they are added, as the pendant's list does.
+        public new SortOrder Sorting
+        {
+            get { return sorting; }
+            set { sorting = value; base.Sorting = value == SortOrder.Ascending ? WF.SortOrder.Ascending : WF.SortOrder.None; }
+        }
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
