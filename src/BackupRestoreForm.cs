@@ -87,6 +87,10 @@ namespace TpsViewTorvavelInterface
                 }
                 else
                 {
+                    // Opened while the program runs, the buttons start disabled, as the status
+                    // change to Running would have left them.
+                    b_Backup.Enabled = _CommonData.ControllerData.Rapid.ExecutionStatus != ExecutionStatus.Running;
+                    b_Restore.Enabled = b_Backup.Enabled;
                     // Only a real controller subscribes, so on a virtual controller the buttons
                     // stay disabled and no status change can re-enable them.
                     _CommonData.ControllerData.Rapid.ExecutionStatusChanged += new ExecutionStatusChangedEventHandler(Rapid_ExecutionStatusChangedBR);

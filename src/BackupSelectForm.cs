@@ -143,11 +143,10 @@ namespace TpsViewTorvavelInterface
             _CommonData.TimerProcess.ProgressBar.Maximum = _TorvavelManager.MaxScheduleNumber;
             _CommonData.TimerProcess.ProgressBar.Minimum = _TorvavelManager.MinScheduleNumber;
             _CommonData.TimerProcess.ShowMe(this);
-            _JobManager.BackupJobs();
-            // Subscribed only after BackupJobs() returns; if BackupJobs completes and raises
-            // BackupReady on this thread before returning, this handler misses it and the form
-            // stays open.
+            // Subscribed before BackupJobs() starts, so a BackupReady raised on this thread before
+            // it returns, as on a virtual controller, still reaches this handler.
             _JobManager.BackupReady += new JobManagerForm.BackupReadyEventHandler(_JobManager_BackupReady);
+            _JobManager.BackupJobs();
         }
 
         private void _JobManager_BackupReady(object sender, JobManagerForm.EventArgsBackup e)
@@ -167,6 +166,10 @@ namespace TpsViewTorvavelInterface
                         // The copy runs only when serialization succeeded, so a partly written
                         // local file is never sent.
                         _CommonData.ControllerData.FileSystem.PutFile(localDir, System.IO.Path.Combine(_CommonData.BackupFilePath, _CommonData.BackupFileName));
+                    }
+                    else
+                    {
+                        GTPUMessageBox.Show(null, null, "Failed to write the backup file: " + _CommonData.BackupFileName);
                     }
                 }
                 // Job mode is restored whenever the read completed, even with zero jobs or a
@@ -220,17 +223,17 @@ namespace TpsViewTorvavelInterface
 
         /// <summary>
         /// Serializes Jobs to Filename as XML. Returns true only when Serialize and Close both
-        /// finish. A serialization error closes the writer and returns false. An exception from the
-        /// StreamWriter constructor is not caught and reaches the caller.
+        /// finish. A file that cannot be created or a serialization error returns false.
         /// </summary>
         private bool pvSaveJobs(global::TpsViewTorvavelInterface.TorvavelHelpers.Jobs Jobs, string Filename)
         {
             bool retVal = false;
             XmlSerializer dataSer = new XmlSerializer(typeof(global::TpsViewTorvavelInterface.TorvavelHelpers.Jobs));
             StringBuilder sb = new StringBuilder();
-            TextWriter tw = new StreamWriter(Filename);
+            TextWriter tw = null;
             try
             {
+                tw = new StreamWriter(Filename);
                 dataSer.Serialize(tw, Jobs);
                 tw.Close();
                 retVal = true;

@@ -288,7 +288,8 @@ namespace TpsViewTorvavelInterface
 		/// <summary>
 		/// Runs on a thread-pool thread. Progress goes only through the shared WorkStatus, which
 		/// tiUpdate_Tick polls on the UI thread. Finished is set after the try block, so it is set
-		/// even when reading throws. Without that, the progress dialog would never close.
+		/// even when reading throws. Without that, the progress dialog would never close. When
+		/// reading throws, the list read so far is replaced by the last saved file, as on a cancel.
 		/// </summary>
 		private void UpdateMaterialListFromWelder(object state)
 		{
@@ -353,8 +354,11 @@ namespace TpsViewTorvavelInterface
 					}
 				}
 			}			
-			catch
-			{}
+			catch (Exception ex)
+			{
+				_Characteristics = pvLoadCharacteristicList(_CommonData);
+				ABB.Robotics.Tps.Windows.Forms.GTPUMessageBox.Show(null, null, "Reading of the Characteristic Lines failed: " + ex.Message);
+			}
 			status.Finished=true;
 		}
 
@@ -439,10 +443,12 @@ namespace TpsViewTorvavelInterface
 			TorvavelJobType type = _TorvavelManager.LoadJobGetJobType(_LoadedJobNumber,out ProcessTypeScheduleName);
 			switch (type)
 			{
-				// The early return leaves the created job and the first dialogue in place.
+				// The created job is deleted again; the early return leaves the first dialogue in
+				// place.
 				case (TorvavelJobType.NotProgrammed):
 				case (TorvavelJobType.Invalid):
 					ABB.Robotics.Tps.Windows.Forms.GTPUMessageBox.Show(null, null, "A job with this process type is not supported by the power source!");					
+					_TorvavelManager.DeleteJob(_LoadedJobNumber);
 					return;
 			}
 
@@ -899,8 +905,9 @@ namespace TpsViewTorvavelInterface
 
 		/// <summary>
 		/// A real controller reads every job slot from the welder in the background. A virtual
-		/// controller loads jobs from a file instead and has no progress dialog. When updateDisplay
-		/// is false, as for a backup, the caller gets the result only through BackupReady.
+		/// controller loads jobs from a file instead and has no progress dialog; a file that cannot
+		/// be read gives no jobs. When updateDisplay is false, as for a backup, the caller gets the
+		/// result only through BackupReady.
 		/// </summary>
 		private void GetAvailableJobs(bool updateDisplay)
 		{
@@ -926,11 +933,14 @@ namespace TpsViewTorvavelInterface
 				else
 				{
 					_AllJobs = pvLoadJobs(_CommonData.VCJobFile);
-
+					if (_AllJobs!=null)
+					{
                     foreach (Job Job in _AllJobs.List)
                     {
                         Job.UpdateJobProcWeldSchedule(_Characteristics, _CommonData);
                     }
+						OnBackupReady(_AllJobs);
+					}
 				}
 			}
 			else
@@ -943,7 +953,8 @@ namespace TpsViewTorvavelInterface
 
 		/// <summary>
 		/// BackupReady is raised even after an exception or a cancel. In those cases complete stays
-		/// false, and a handler can use that to tell a partial list from a full one.
+		/// false, and a handler can use that to tell a partial list from a full one. An exception
+		/// is shown, and Finished is set either way, so the progress dialog closes.
 		/// </summary>
 		private void ReadAllActiveJobsFromPS(object state)
 		{
@@ -964,13 +975,18 @@ namespace TpsViewTorvavelInterface
 					}
 					_LoadedJobNumber++;
 				}
-				allJobs.complete=true;
+				// Complete only when every slot was read, not when the loop ended on a cancel.
+				allJobs.complete = _LoadedJobNumber>_TorvavelManager.MaxScheduleNumber;
 				status.Text ="Reading of Jobs is finished.";
 				status.Finished=true;
 				_TorvavelManager.FronIO.SetWelderMode(TorvavelPowerSourceMode.Job);
 
 			}
-			catch (Exception){}
+			catch (Exception ex)
+			{
+				status.Finished=true;
+				ABB.Robotics.Tps.Windows.Forms.GTPUMessageBox.Show(null, null, "Reading of Jobs failed: " + ex.Message);
+			}
 			OnBackupReady(allJobs);
 
 		}
@@ -1002,8 +1018,8 @@ namespace TpsViewTorvavelInterface
 	
 		/// <summary>
 		/// Restoring goes ahead at once when the file's database name and version match the
-		/// welder's. Otherwise the user must confirm. A file that cannot be read does nothing, and
-		/// no RestoreReady is raised.
+		/// welder's. Otherwise the user must confirm. A file that cannot be read throws, and no
+		/// RestoreReady is raised.
 		/// </summary>
 		public void RestoreJobs(string localRestoreFile)
 		{
@@ -1022,6 +1038,10 @@ namespace TpsViewTorvavelInterface
 				{
 					RestoreJobsThread();
 				}
+			}
+			else
+			{
+				throw new Exception("The file holds no jobs that can be read.");
 			}
 
 		}
@@ -1055,8 +1075,11 @@ namespace TpsViewTorvavelInterface
 							if (C.JobType == TorvavelJobType.MIGPulse) {m=TorvavelPowerSourceMode.MIGPulse;}
 
 							_TorvavelManager.FronIO.SetWelderGroupSignals(m,C.ProgramNumber());
-							//Change feeder limits in job data here
-							restoredJob.SetItemLimits("HOST_TAG_JOB_MIG_VDCOMMAND",new JobItemLimits(C.WireFeedLimits.Min,C.WireFeedLimits.Max));
+							//Change feeder limits in job data here, where the line has them
+							if (C.WireFeedLimits != null)
+							{
+								restoredJob.SetItemLimits("HOST_TAG_JOB_MIG_VDCOMMAND",new JobItemLimits(C.WireFeedLimits.Min,C.WireFeedLimits.Max));
+							}
 							restoredJob.ValidateItemValue("HOST_TAG_JOB_MIG_VDCOMMAND");
 							_TorvavelManager.Update_UPMM_IPMM(ref restoredJob);
 
@@ -1073,7 +1096,10 @@ namespace TpsViewTorvavelInterface
 
 							_LoadedJob = _TorvavelManager.GetJob(i,type,ProcessTypeScheduleName);
 
-							_LoadedJob.SetItemLimits("HOST_TAG_JOB_MIG_VDCOMMAND",new JobItemLimits(C.WireFeedLimits.Min,C.WireFeedLimits.Max));
+							if (C.WireFeedLimits != null)
+							{
+								_LoadedJob.SetItemLimits("HOST_TAG_JOB_MIG_VDCOMMAND",new JobItemLimits(C.WireFeedLimits.Min,C.WireFeedLimits.Max));
+							}
 
 							_LoadedJob.ScheduleName = restoredJob.ScheduleName;
 							_LoadedJob.Description = restoredJob.Description;
@@ -1110,9 +1136,11 @@ namespace TpsViewTorvavelInterface
 				}
 				status.Finished=true;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				
+				// The progress dialog closes and the failure is shown, not taken for a restore.
+				status.Finished=true;
+				ABB.Robotics.Tps.Windows.Forms.GTPUMessageBox.Show(null, null, "Restoring Jobs failed: " + ex.Message);
 			}
 			OnRestoreReady(_AllJobs);
 		}

@@ -79,8 +79,18 @@ namespace TpsViewTorvavelInterface
                 _JobManager.RestoreJobs(_CommonData.LocalRestoreFile);
 
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                // Nothing is restored: the handler and the progress screen go, and the failure is
+                // shown, so another file can be chosen.
+                _JobManager.RestoreReady -= new JobManagerForm.RestoreReadyEventHandler(_JobManager_RestoreReady);
+                if (_CommonData.TimerProcess != null)
+                {
+                    _CommonData.TimerProcess.CloseMe();
+                    _CommonData.TimerProcess.Dispose();
+                    _CommonData.TimerProcess = null;
+                }
+                GTPUMessageBox.Show(null, null, "Restore failed: " + ex.Message);
             }
         }
 
@@ -155,6 +165,7 @@ namespace TpsViewTorvavelInterface
                     if (disposing)
                     {
                         if (b_BackupFile != null) { b_BackupFile.Dispose(); b_BackupFile = null; }
+                        if (d_RestoreFile != null) { d_RestoreFile.Dispose(); d_RestoreFile = null; }
 
                         if (this.components != null) { this.components.Dispose(); }
                     }

@@ -41,6 +41,31 @@ namespace TpsViewTorvavelInterface.Tests
                 Assert.Equal(new[] { "1", "2", "5", "12", "20" }, Texts(doc, "/Jobs/List/Job/JobNumber"));
                 Assert.Equal(new[] { "Fillet 3mm", "Butt 2mm", "Alu lap 4 mm", "Root run", "Stainless 2 mm" }, Texts(doc, "/Jobs/List/Job/ScheduleName"));
                 Assert.Equal(new[] { "8", "6.5", "9", "4", "5.5" }, Texts(doc, "/Jobs/List/Job/List/JobItem[ConstantName='HOST_TAG_JOB_MIG_VDCOMMAND']/Value"));
+
+                // A file that cannot be written is told, not passed over.
+                Pendant.Click(br, "mb_Backup_Click");
+                bs = Pendant.Get<BackupSelectForm>(br, "_BackupSelect");
+                Pendant.Click(bs, "b_BackupFile_Click");
+                pad = Pendant.Get<AlphaPad>(bs, "d_alphaPad");
+                pad.SelectedText = "missing/Jobs.xml";
+                pad.Ok();
+                Backup(p, br, bs);
+                Assert.Equal("Failed to write the backup file: missing/Jobs.xml", Pendant.Message);
+            }
+        }
+
+        [Fact]
+        public void OpenedWhileTheProgramRunsBackupAndRestoreStartDisabled()
+        {
+            using (Pendant p = new Pendant())
+            {
+                SaveLines(p);
+                ControllerStandIn.SetExecutionStatus(ABB.Robotics.Controllers.RapidDomain.ExecutionStatus.Running);
+                // Choosing the arc system again enables the main view's button.
+                Pendant.Call(p.View, "m_SelectArcSystem_Changed", null, System.EventArgs.Empty);
+                BackupRestoreForm br = OpenBackupRestore(p);
+                Assert.False(Pendant.Get<Button>(br, "b_Backup").Enabled);
+                Assert.False(Pendant.Get<Button>(br, "b_Restore").Enabled);
             }
         }
 
@@ -50,6 +75,7 @@ namespace TpsViewTorvavelInterface.Tests
             using (Pendant p = new Pendant())
             {
                 BackupRestoreForm br = BackupEditAndRestore(p, false);
+                Assert.Same(br, TpsForm.CurrentView);
                 Assert.Equal(7.5, JobValue(p, 2, "HOST_TAG_JOB_MIG_VDCOMMAND"));
                 Assert.Equal(TorvavelJobType.NotProgrammed, JobType(p, 12));
 
@@ -62,11 +88,50 @@ namespace TpsViewTorvavelInterface.Tests
         }
 
         [Fact]
+        public void ARestoreGoesOnPastALineWithoutFeederLimitsAndTellsOfAJobItCannotRestore()
+        {
+            using (Pendant p = new Pendant())
+            {
+                SaveLines(p);
+                // The saved line of job 1 has no feeder limits.
+                XmlDocument lines = new XmlDocument();
+                lines.Load(Data(p).LocalMatListFile);
+                XmlNode limits = lines.SelectSingleNode("//Characteristic[CharacteristicLine=1001]/WireFeedLimits");
+                limits.ParentNode.RemoveChild(limits);
+                lines.Save(Data(p).LocalMatListFile);
+                // Job 20 of the backup holds one value more than the power source's jobs.
+                BackupEditAndRestore(p, false, delegate (XmlDocument doc)
+                {
+                    XmlNode item = doc.SelectSingleNode("/Jobs/List/Job[JobNumber=20]/List/JobItem");
+                    item.ParentNode.AppendChild(item.Clone());
+                });
+                Assert.Equal(7.5, JobValue(p, 2, "HOST_TAG_JOB_MIG_VDCOMMAND"));
+                Assert.Null(Data(p).TimerProcess);
+                Assert.StartsWith("Restoring Jobs failed: ", Pendant.Message);
+            }
+        }
+
+        [Fact]
+        public void RestoreOfAFileWithoutJobsSaysSoAndStaysOnTheForm()
+        {
+            using (Pendant p = new Pendant())
+            {
+                SaveLines(p);
+                BackupRestoreForm br = OpenBackupRestore(p);
+                RestoreSelectForm rs = Restore(p, br, "MatList_PowerSource1.xml");
+                Assert.Equal("Restore failed: The file holds no jobs that can be read.", Pendant.Message);
+                Assert.Null(Data(p).TimerProcess);
+                Assert.Same(rs, Pendant.Get<RestoreSelectForm>(br, "_RestoreSelect"));
+            }
+        }
+
+        [Fact]
         public void ADataBaseMismatchAnsweredNoLeavesThePowerSourceAndTheSchedulesAsTheyWere()
         {
             using (Pendant p = new Pendant())
             {
                 BackupRestoreForm br = BackupEditAndRestore(p, true);
+                Assert.Same(br, TpsForm.CurrentView);
                 Assert.Equal(6.5, JobValue(p, 2, "HOST_TAG_JOB_MIG_VDCOMMAND"));
                 Assert.Equal(TorvavelJobType.MIGStandard, JobType(p, 12));
                 Assert.Equal("Root run", Schedule(p, 12, "ScheduleName"));
@@ -98,11 +163,11 @@ namespace TpsViewTorvavelInterface.Tests
         }
 
         /// <summary>Backs up to the default file, saves an edited copy beside it (job 2's wire feed 7.5, job 12
-        /// removed, and with mismatch another database version), and restores that copy, answering No to a
-        /// mismatch.</summary>
-        private static BackupRestoreForm BackupEditAndRestore(Pendant p, bool mismatch)
+        /// removed, with mismatch another database version, and what edit does), and restores that copy,
+        /// answering No to a mismatch. Saves the lines first unless they are saved.</summary>
+        private static BackupRestoreForm BackupEditAndRestore(Pendant p, bool mismatch, System.Action<XmlDocument> edit = null)
         {
-            SaveLines(p);
+            if (!File.Exists(Data(p).LocalMatListFile)) SaveLines(p);
             BackupRestoreForm br = OpenBackupRestore(p);
             Pendant.Click(br, "mb_Backup_Click");
             Backup(p, br, Pendant.Get<BackupSelectForm>(br, "_BackupSelect"));
@@ -115,16 +180,10 @@ namespace TpsViewTorvavelInterface.Tests
             XmlNode job12 = doc.SelectSingleNode("/Jobs/List/Job[JobNumber=12]");
             job12.ParentNode.RemoveChild(job12);
             if (mismatch) doc.SelectSingleNode("/Jobs/DataBaseVersion").InnerText = "0.99";
+            if (edit != null) edit(doc);
             doc.Save(Path.Combine(Path.GetDirectoryName(file), "Edited.xml"));
 
-            Pendant.Click(br, "mb_Restore_Click");
-            RestoreSelectForm rs = Pendant.Get<RestoreSelectForm>(br, "_RestoreSelect");
-            Pendant.Click(rs, "b_BackupFile_Click");
-            GTPUOpenFileDialog open = Pendant.Get<GTPUOpenFileDialog>(rs, "d_RestoreFile");
-            Assert.Equal(file, open.FileName);
-            open.Pick("Edited.xml");
-            open.Ok();
-            Pendant.Click(rs, "m_Restore_Click");
+            Restore(p, br, "Edited.xml");
             if (mismatch)
             {
                 Assert.Equal("DB Mismatch!", GTPUMessageBox.LastShown.Caption);
@@ -132,8 +191,21 @@ namespace TpsViewTorvavelInterface.Tests
             }
             Assert.True(Pendant.Until(() => Pendant.Get<RestoreSelectForm>(br, "_RestoreSelect") == null, 60000));
             Pendant.Until(() => Data(p).TimerProcess == null, 10000);
-            Assert.Same(br, TpsForm.CurrentView);
             return br;
+        }
+
+        /// <summary>Restore, with the file name picked in the open dialog in place of the default backup file.</summary>
+        private static RestoreSelectForm Restore(Pendant p, BackupRestoreForm br, string fileName)
+        {
+            Pendant.Click(br, "mb_Restore_Click");
+            RestoreSelectForm rs = Pendant.Get<RestoreSelectForm>(br, "_RestoreSelect");
+            Pendant.Click(rs, "b_BackupFile_Click");
+            GTPUOpenFileDialog open = Pendant.Get<GTPUOpenFileDialog>(rs, "d_RestoreFile");
+            Assert.Equal(Path.Combine(Data(p).HOMEArcDirectoryName, "Torvavel_EIP/Backup_PowerSource1.xml"), open.FileName);
+            open.Pick(fileName);
+            open.Ok();
+            Pendant.Click(rs, "m_Restore_Click");
+            return rs;
         }
 
         /// <summary>Loads the slot on the power source and reads one of its job registers.</summary>

@@ -1,8 +1,10 @@
+using System.IO;
 using System.Linq;
 using ABB.Robotics.Controllers.RapidDomain;
 using ABB.Robotics.Tps.Windows.Forms;
 using PendantStubs;
 using TpsViewTorvavelInterface.ControllerHelpers;
+using TpsViewTorvavelInterface.FPHelpers;
 using TpsViewTorvavelInterface.TorvavelHelpers;
 using Xunit;
 
@@ -39,6 +41,18 @@ namespace TpsViewTorvavelInterface.Tests
                 BackupRestoreForm backupRestore = Pendant.Get<BackupRestoreForm>(p.View, "_BackupRestore");
                 Assert.False(Pendant.Get<Button>(backupRestore, "b_Backup").Enabled);
                 Assert.False(Pendant.Get<Button>(backupRestore, "b_Restore").Enabled);
+
+                // Backup's own screen gets the VC jobs and writes them.
+                CommonData data = Pendant.Get<CommonData>(p.View, "_CommonData");
+                Pendant.Click(backupRestore, "mb_Backup_Click");
+                Pendant.Click(Pendant.Get<BackupSelectForm>(backupRestore, "_BackupSelect"), "m_Backup_Click");
+                Assert.True(File.Exists(Path.Combine(data.BackupFilePath, data.BackupFileName)));
+                Pendant.Click(backupRestore, "m_BackupRestoreClose_Click");
+
+                // Without the VC job file Job Manager still opens, with the schedules as they are.
+                File.Delete(data.VCJobFile);
+                Pendant.Click(p.View, "b_JobManager_Click");
+                Assert.Equal(3, Pendant.Get<ListView>(Pendant.Get<JobManagerForm>(p.View, "_JobManager"), "lv_JobList").Items.Count);
             }
         }
     }
