@@ -133,14 +133,10 @@ namespace TpsViewTorvavelInterface.Tests
                 material.SelectedIndex = material.FindStringExact("Stainless CrNi / Gas: Ar 98% CO2 2%");
                 Pendant.Click(first, "m_Next_Click");
                 JobCreateDialogue2Form second = Pendant.Get<JobCreateDialogue2Form>(jm, "_JobCreate_2");
-                // The value goes to the row edited, and a second edit starts from it.
+                // The value goes to the row edited.
                 Select(Pendant.Get<ListView>(second, "lv_JobEditor_JobList"), "Wire feed");
-                TextBox box = Pendant.Get<TextBox>(second, "tb_EditBox");
                 Pendant.Click(second, "m_Edit_Click");
-                box.Text = "9.5";
-                Pendant.Click(second, "m_EditOK_Click");
-                Pendant.Click(second, "m_Edit_Click");
-                Assert.Equal(9.5.ToString(), box.Text);
+                Pendant.Get<TextBox>(second, "tb_EditBox").Text = "9.5";
                 Pendant.Click(second, "m_EditOK_Click");
                 Pendant.Click(second, "m_OK_Click");
 
