@@ -954,7 +954,8 @@ namespace TpsViewTorvavelInterface
 		/// <summary>
 		/// BackupReady is raised even after an exception or a cancel. In those cases complete stays
 		/// false, and a handler can use that to tell a partial list from a full one. An exception
-		/// is shown, and Finished is set either way, so the progress dialog closes.
+		/// is shown. Finished is set after the try block, as in UpdateMaterialListFromWelder, so
+		/// the progress dialog closes either way.
 		/// </summary>
 		private void ReadAllActiveJobsFromPS(object state)
 		{
@@ -978,15 +979,14 @@ namespace TpsViewTorvavelInterface
 				// Complete only when every slot was read, not when the loop ended on a cancel.
 				allJobs.complete = _LoadedJobNumber>_TorvavelManager.MaxScheduleNumber;
 				status.Text ="Reading of Jobs is finished.";
-				status.Finished=true;
 				_TorvavelManager.FronIO.SetWelderMode(TorvavelPowerSourceMode.Job);
 
 			}
 			catch (Exception ex)
 			{
-				status.Finished=true;
 				ABB.Robotics.Tps.Windows.Forms.GTPUMessageBox.Show(null, null, "Reading of Jobs failed: " + ex.Message);
 			}
+			status.Finished=true;
 			OnBackupReady(allJobs);
 
 		}
@@ -1134,14 +1134,14 @@ namespace TpsViewTorvavelInterface
 				{
 					status.Text ="Restore interrupted!";
 				}
-				status.Finished=true;
 			}
 			catch (Exception ex)
 			{
-				// The progress dialog closes and the failure is shown, not taken for a restore.
-				status.Finished=true;
+				// The failure is shown, not taken for a restore.
 				ABB.Robotics.Tps.Windows.Forms.GTPUMessageBox.Show(null, null, "Restoring Jobs failed: " + ex.Message);
 			}
+			// Set after the try block, so the progress dialog closes either way.
+			status.Finished=true;
 			OnRestoreReady(_AllJobs);
 		}
 

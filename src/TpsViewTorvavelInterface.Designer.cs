@@ -53,7 +53,6 @@ namespace TpsViewTorvavelInterface
       {
         // A disabled Monitor means that no power source was found or its I/O unit is not
         // running; the buttons then stay disabled whatever the program does.
-        b_Monitor.Enabled = true;
         if (e.NewStatus == ABB.Robotics.Controllers.RapidDomain.ExecutionStatus.Running)
         {
           b_Backup.Enabled = false;

@@ -906,6 +906,12 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
                 if (disposing)
                 {
                     this.DisposeSignals();
+
+                    _newDataReadyEvent.Close();
+                    _newDataReadyResetEvent.Close();
+                    _writeEvent.Close();
+                    _writeResetEvent.Close();
+                    _readEvent.Close();
                 }
 
                 if (_controller != null)
@@ -917,15 +923,6 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
                 {
                     _configHelper.Dispose();
                     _configHelper = null;
-                }
-
-                if (disposing)
-                {
-                    _newDataReadyEvent.Close();
-                    _newDataReadyResetEvent.Close();
-                    _writeEvent.Close();
-                    _writeResetEvent.Close();
-                    _readEvent.Close();
                 }
 
                 _disposed = true;
