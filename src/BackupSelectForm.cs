@@ -160,12 +160,12 @@ namespace TpsViewTorvavelInterface
                     // The XML is first written under the local temp folder with the same file
                     // name, then copied to the controller folder. Example: temp "C:\tmp" and name
                     // "backupFile.xml" give "C:\tmp\backupFile.xml".
-                    string localDir = System.IO.Path.Combine(_CommonData.LocalTempDir, _CommonData.BackupFileName);
-                    if (pvSaveJobs(e.Jobs, localDir))
+                    string localFile = System.IO.Path.Combine(_CommonData.LocalTempDir, _CommonData.BackupFileName);
+                    if (pvSaveJobs(e.Jobs, localFile))
                     {
                         // The copy runs only when serialization succeeded, so a partly written
                         // local file is never sent.
-                        _CommonData.ControllerData.FileSystem.PutFile(localDir, System.IO.Path.Combine(_CommonData.BackupFilePath, _CommonData.BackupFileName));
+                        _CommonData.ControllerData.FileSystem.PutFile(localFile, System.IO.Path.Combine(_CommonData.BackupFilePath, _CommonData.BackupFileName));
                     }
                     else
                     {

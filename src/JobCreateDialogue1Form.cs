@@ -259,23 +259,23 @@ namespace TpsViewTorvavelInterface
 
         private TorvavelJobType GetJobType( int selectionIndex )
         {
-            TorvavelJobType FJT = TorvavelJobType.Invalid;
+            TorvavelJobType jobType = TorvavelJobType.Invalid;
 
             // Indices 0, 1 and 2 follow the order in which the constructor adds the process types.
             // Adding or reordering items there must be mirrored here.
             switch( cb_ProcessType.SelectedIndex )
             {
-                case 0:             FJT = TorvavelJobType.MIGStandard;
+                case 0:             jobType = TorvavelJobType.MIGStandard;
                     break;
-                case 1:             FJT = TorvavelJobType.MIGPulse;
+                case 1:             jobType = TorvavelJobType.MIGPulse;
                     break;
-                case 2:             FJT = TorvavelJobType.MIG_CMT;
+                case 2:             jobType = TorvavelJobType.MIG_CMT;
                     break;
-                default:            FJT = TorvavelJobType.Invalid;
+                default:            jobType = TorvavelJobType.Invalid;
                     break;
             }
 
-            return FJT;
+            return jobType;
         }
 
 

@@ -18,7 +18,7 @@ namespace TpsViewTorvavelInterface {
 		private ABB.Robotics.Tps.Windows.Forms.TpsLabel l_EditLimitMin;
 		private ABB.Robotics.Tps.Windows.Forms.Button b_EditOK;
 		private ABB.Robotics.Tps.Windows.Forms.Button b_EditCancel;
-		private ABB.Robotics.Tps.Windows.Forms.NumPad m_JobEdotor_NumPad;
+		private ABB.Robotics.Tps.Windows.Forms.NumPad m_JobEditor_NumPad;
 		private ABB.Robotics.Tps.Windows.Forms.TpsLabel l_ProgramInfo;
 		private ABB.Robotics.Tps.Windows.Forms.ListView lv_JobEditor_JobList;
 		private ABB.Robotics.Tps.Windows.Forms.ColumnHeader m_Name;
@@ -73,7 +73,7 @@ namespace TpsViewTorvavelInterface {
 			this.lv_JobEditor_JobList.SelectedIndexChanged += new EventHandler(m_JobEditor_JobList_SelectedIndexChanged);
 
 			// add the numeric pad
-			this.m_JobEdotor_NumPad.Target = this.tb_EditBox;
+			this.m_JobEditor_NumPad.Target = this.tb_EditBox;
 	
 			_DataChanged = false;
 			_Characteristics = _characteristics;
@@ -82,8 +82,8 @@ namespace TpsViewTorvavelInterface {
 			_TorvavelTags = _CommonData.TorvavelTagsData;
 			_LoadedJob = _newJob;
 
-			int _characteristicsIndex = _LoadedJob.GetCharacteristicLine();
-			TorvavelHelpers.Characteristic currentCharacteristic = _Characteristics.GetCharacteristic(_characteristicsIndex);
+			int _characteristicLine = _LoadedJob.GetCharacteristicLine();
+			TorvavelHelpers.Characteristic currentCharacteristic = _Characteristics.GetCharacteristic(_characteristicLine);
 
 			// Welder group signals are set for the job's characteristic as soon as the screen is
 			// built, before the operator confirms anything.
@@ -369,7 +369,7 @@ namespace TpsViewTorvavelInterface {
 			this.l_EditLimitMin = new ABB.Robotics.Tps.Windows.Forms.TpsLabel();
 			this.b_EditOK = new ABB.Robotics.Tps.Windows.Forms.Button();
 			this.b_EditCancel = new ABB.Robotics.Tps.Windows.Forms.Button();
-			this.m_JobEdotor_NumPad = new ABB.Robotics.Tps.Windows.Forms.NumPad();
+			this.m_JobEditor_NumPad = new ABB.Robotics.Tps.Windows.Forms.NumPad();
 			this.l_ProgramInfo = new ABB.Robotics.Tps.Windows.Forms.TpsLabel();
 			this.lv_JobEditor_JobList = new ABB.Robotics.Tps.Windows.Forms.ListView();
 			this.m_Name = new ABB.Robotics.Tps.Windows.Forms.ColumnHeader();
@@ -411,7 +411,7 @@ namespace TpsViewTorvavelInterface {
 			this.gb_JobEditor_EditContainer.Controls.Add(this.gb_EditLimitsBox);
 			this.gb_JobEditor_EditContainer.Controls.Add(this.b_EditOK);
 			this.gb_JobEditor_EditContainer.Controls.Add(this.b_EditCancel);
-			this.gb_JobEditor_EditContainer.Controls.Add(this.m_JobEdotor_NumPad);
+			this.gb_JobEditor_EditContainer.Controls.Add(this.m_JobEditor_NumPad);
 			this.gb_JobEditor_EditContainer.HorizontalAlign = ABB.Robotics.Tps.Windows.Forms.HorAlign.Left;
 			this.gb_JobEditor_EditContainer.LineStyle = ABB.Robotics.Tps.Windows.Forms.LineStyle.None;
 			this.gb_JobEditor_EditContainer.Location = new Point(431, 59);
@@ -505,12 +505,12 @@ namespace TpsViewTorvavelInterface {
 			this.b_EditCancel.Text = "Cancel";
 			this.b_EditCancel.TextAlign = ABB.Robotics.Tps.Windows.Forms.ContentAlignmentABB.Left;
 			// 
-			// m_JobEdotor_NumPad
+			// m_JobEditor_NumPad
 			// 
-			this.m_JobEdotor_NumPad.Font = ABB.Robotics.Tps.Windows.Forms.TpsFont.Font12b;
-			this.m_JobEdotor_NumPad.Location = new Point(9, 9);
-			this.m_JobEdotor_NumPad.Size = new Size(191, 191);
-			this.m_JobEdotor_NumPad.TabIndex = 0;
+			this.m_JobEditor_NumPad.Font = ABB.Robotics.Tps.Windows.Forms.TpsFont.Font12b;
+			this.m_JobEditor_NumPad.Location = new Point(9, 9);
+			this.m_JobEditor_NumPad.Size = new Size(191, 191);
+			this.m_JobEditor_NumPad.TabIndex = 0;
 			// 
 			// l_ProgramInfo
 			// 

@@ -46,7 +46,7 @@ namespace TpsViewTorvavelInterface
                 b_JobDescriptionEdit.Click += new EventHandler(b_JobDescriptionEdit_Click);
                 ap_Edit.Closed += new EventHandler(ap_Edit_Closed);
                 // Keys pressed on the number pad go into tb_EditBox.
-                this.np_JobEdotor_NumPad.Target = this.tb_EditBox;
+                this.np_JobEditor_NumPad.Target = this.tb_EditBox;
                 this._DataChanged = false;
 
                 this._Characteristics = _characteristics;
@@ -60,14 +60,14 @@ namespace TpsViewTorvavelInterface
                 this._LoadedJob = LoadedJob;
 
 
-                int Welding_Procedure = _LoadedJob.GetCharacteristicLine();
-                Characteristic Weldsetting = _Characteristics.GetCharacteristic(Welding_Procedure);
+                int CharacteristicLine = _LoadedJob.GetCharacteristicLine();
+                Characteristic Weldsetting = _Characteristics.GetCharacteristic(CharacteristicLine);
                 // When the characteristic line is missing, a message is shown and the list stays
                 // empty, so the form can only be cancelled.
                 if (Weldsetting == null)
                 {
                     // Error
-                    GTPUMessageBox.Show(null, null as MessageBoxEventHandler, string.Format("This The characteristic line {0} does not exist in the database.\n({1}, {2})", Welding_Procedure, _Characteristics.GetDatabaseName, _Characteristics.GetDatabaseVersion));
+                    GTPUMessageBox.Show(null, null as MessageBoxEventHandler, string.Format("This The characteristic line {0} does not exist in the database.\n({1}, {2})", CharacteristicLine, _Characteristics.GetDatabaseName, _Characteristics.GetDatabaseVersion));
                     Cursor.Current = Cursors.Default;
                 }
                 else
@@ -148,14 +148,14 @@ namespace TpsViewTorvavelInterface
             // Rows in the list view and entries in _DisplayedItemsList are added together in
             // UpdateEditInterface, so the selected row index is also the index of its job item.
             string ConstantName = this._DisplayedItemsList[this.lv_JobEditor_JobList.SelectedIndex].ConstantName;
-            double NewX = 0.0;
+            double NewValue = 0.0;
             Cursor.Current = Cursors.WaitCursor;
 
-            if (this.GetNewValuefromText(this.tb_EditBox.Text, out NewX))
+            if (this.GetNewValuefromText(this.tb_EditBox.Text, out NewValue))
             {
                 // Values are kept to two decimals, so an entry of 7.456 is stored as 7.46.
-                NewX = Math.Round(NewX, 2);
-                this._LoadedJob.SetItemNewValue(ConstantName, NewX);
+                NewValue = Math.Round(NewValue, 2);
+                this._LoadedJob.SetItemNewValue(ConstantName, NewValue);
                 // Validation runs on the value just stored, so the row below shows the validated
                 // value, not the raw entry.
                 this._LoadedJob.ValidateItemNewValue(ConstantName);
@@ -281,7 +281,7 @@ namespace TpsViewTorvavelInterface
                 // The designer adds m_EditNum to this menu, so it is cleared first and m_EditNum
                 // is added again last, after any special values.
                 this.m_Edit.MenuItems.Clear();
-                double DescriptionValue = this._LoadedJob.GetItemNewValue(this._SelectedJobItem.ConstantName);
+                double CurrentValue = this._LoadedJob.GetItemNewValue(this._SelectedJobItem.ConstantName);
 
                 //create the special values list
                 if (this._SelectedUstTag.NumEdit.SpecialValues.Count > 0)
@@ -289,25 +289,25 @@ namespace TpsViewTorvavelInterface
                     for (int x = 0; x < this._SelectedUstTag.NumEdit.SpecialValues.Count; x++)
                     {
                         TagSpecialValue tsv = this._SelectedUstTag.NumEdit.SpecialValues[x];
-                        MenuItem temp = new MenuItem();
-                        temp.Enabled = true;
+                        MenuItem SpecialValueItem = new MenuItem();
+                        SpecialValueItem.Enabled = true;
                         // Exact comparison: a special value is checked only when the current new
                         // value equals it exactly.
-                        if (tsv.Value == DescriptionValue)
+                        if (tsv.Value == CurrentValue)
                         {
-                            temp.Text = tsv.ValueName;
-                            temp.Checked = true;
+                            SpecialValueItem.Text = tsv.ValueName;
+                            SpecialValueItem.Checked = true;
                         }
                         else
                         {
-                            temp.Text = tsv.ValueName;
-                            temp.Checked = false;
+                            SpecialValueItem.Text = tsv.ValueName;
+                            SpecialValueItem.Checked = false;
                         }
 
-                        temp.Width = 128;
+                        SpecialValueItem.Width = 128;
                         //one special value
-                        this.m_Edit.MenuItems.Add(temp);
-                        temp.Click += new System.EventHandler(this.specialValueItem_Click);
+                        this.m_Edit.MenuItems.Add(SpecialValueItem);
+                        SpecialValueItem.Click += new System.EventHandler(this.specialValueItem_Click);
                     }
                 }
                 this.m_EditNum.Text = "Value";
@@ -475,7 +475,7 @@ namespace TpsViewTorvavelInterface
         private MenuItem m_Edit;
         private MenuItem m_EditNum;
         private GroupBox gb_JobEditor_EditContainer;
-        private NumPad np_JobEdotor_NumPad;
+        private NumPad np_JobEditor_NumPad;
         private Button b_EditOK;
         private Button b_EditCancel;
         private TextBox tb_EditBox;
@@ -548,7 +548,7 @@ namespace TpsViewTorvavelInterface
             this.l_EditLimitMin = new ABB.Robotics.Tps.Windows.Forms.TpsLabel();
             this.b_EditOK = new ABB.Robotics.Tps.Windows.Forms.Button();
             this.b_EditCancel = new ABB.Robotics.Tps.Windows.Forms.Button();
-            this.np_JobEdotor_NumPad = new ABB.Robotics.Tps.Windows.Forms.NumPad();
+            this.np_JobEditor_NumPad = new ABB.Robotics.Tps.Windows.Forms.NumPad();
             this.tb_EditBox = new ABB.Robotics.Tps.Windows.Forms.TextBox();
             this.l_JobDescription = new ABB.Robotics.Tps.Windows.Forms.TpsLabel();
             this.b_JobDescriptionEdit = new ABB.Robotics.Tps.Windows.Forms.Button();
@@ -707,7 +707,7 @@ namespace TpsViewTorvavelInterface
             this.gb_JobEditor_EditContainer.Controls.Add(this.gb_EditLimitsBox);
             this.gb_JobEditor_EditContainer.Controls.Add(this.b_EditOK);
             this.gb_JobEditor_EditContainer.Controls.Add(this.b_EditCancel);
-            this.gb_JobEditor_EditContainer.Controls.Add(this.np_JobEdotor_NumPad);
+            this.gb_JobEditor_EditContainer.Controls.Add(this.np_JobEditor_NumPad);
             this.gb_JobEditor_EditContainer.HorizontalAlign = ABB.Robotics.Tps.Windows.Forms.HorAlign.Left;
             this.gb_JobEditor_EditContainer.LineStyle = ABB.Robotics.Tps.Windows.Forms.LineStyle.ThreeDSunken;
             this.gb_JobEditor_EditContainer.Location = new System.Drawing.Point(431, 58);
@@ -808,14 +808,14 @@ namespace TpsViewTorvavelInterface
             this.b_EditCancel.Text = "Cancel";
             this.b_EditCancel.TextAlign = ABB.Robotics.Tps.Windows.Forms.ContentAlignmentABB.MiddleCenter;
             // 
-            // np_JobEdotor_NumPad
+            // np_JobEditor_NumPad
             // 
-            this.np_JobEdotor_NumPad.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.np_JobEdotor_NumPad.Font = ABB.Robotics.Tps.Windows.Forms.TpsFont.Font12b;
-            this.np_JobEdotor_NumPad.Location = new System.Drawing.Point(9, 9);
-            this.np_JobEdotor_NumPad.Size = new System.Drawing.Size(191, 191);
-            this.np_JobEdotor_NumPad.TabIndex = 0;
-            this.np_JobEdotor_NumPad.Target = null;
+            this.np_JobEditor_NumPad.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.np_JobEditor_NumPad.Font = ABB.Robotics.Tps.Windows.Forms.TpsFont.Font12b;
+            this.np_JobEditor_NumPad.Location = new System.Drawing.Point(9, 9);
+            this.np_JobEditor_NumPad.Size = new System.Drawing.Size(191, 191);
+            this.np_JobEditor_NumPad.TabIndex = 0;
+            this.np_JobEditor_NumPad.Target = null;
             // 
             // tb_EditBox
             // 

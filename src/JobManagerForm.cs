@@ -296,21 +296,21 @@ namespace TpsViewTorvavelInterface
 			WorkStatus status = (WorkStatus)state;
 			try{
 				string CheckSum = string.Empty;
-				uint fileLenght = 0;
+				uint fileLength = 0;
 				uint position = 0;
 				
-				if (_TorvavelManager.MaterialListInit(out fileLenght,out CheckSum,out position))
+				if (_TorvavelManager.MaterialListInit(out fileLength,out CheckSum,out position))
 				{
 					_Characteristics= new Characteristics();
 					_Characteristics.CheckSum = CheckSum;
-					_Characteristics.FileSize = fileLenght;
+					_Characteristics.FileSize = fileLength;
 					status.Working=true;
 					int counter=0;
 					
 					while (status.Working == true)
 					{
 						
-						string t = _TorvavelManager.ReadOneLineFromMaterialList(fileLenght, ref position);
+						string t = _TorvavelManager.ReadOneLineFromMaterialList(fileLength, ref position);
 						if (t.Length>0)
 						{
 							counter++;
@@ -319,7 +319,7 @@ namespace TpsViewTorvavelInterface
 						}
 						// The position is reported as a percentage of the file length. Example:
 						// position 2500 of 10000 gives 25.
-						status.ProgressBarValue = (int)(position*100/fileLenght);
+						status.ProgressBarValue = (int)(position*100/fileLength);
 
 						// When the user cancels, the in-memory list being built is replaced by the
 						// last saved file. That can be null if no file exists yet.
@@ -577,17 +577,17 @@ namespace TpsViewTorvavelInterface
 					// Settings[1] is multiplied by 60 and divided by 1000 for the "WF (m/min)"
 					// column. Example: 150 gives 150 * 60 / 1000 = 9.0. Settings[0] and
 					// Settings[2] go through the same conversion for the min and max columns.
-					double Current = (Settings[1]*60);
-					Current = Current/1000;
-					itm.SubItems.Add(Math.Round(Current,1).ToString(CultureInfo.InvariantCulture));
+					double wireFeed = (Settings[1]*60);
+					wireFeed = wireFeed/1000;
+					itm.SubItems.Add(Math.Round(wireFeed,1).ToString(CultureInfo.InvariantCulture));
 			
-					double Current_Min = (Settings[0]*60);
-					Current_Min = Current_Min/1000;
-					itm.SubItems.Add(Math.Round(Current_Min,1).ToString(CultureInfo.InvariantCulture));
+					double wireFeedMin = (Settings[0]*60);
+					wireFeedMin = wireFeedMin/1000;
+					itm.SubItems.Add(Math.Round(wireFeedMin,1).ToString(CultureInfo.InvariantCulture));
 			
-					double Current_Max = (Settings[2]*60);
-					Current_Max = Current_Max/1000;
-					itm.SubItems.Add(Math.Round(Current_Max,1).ToString(CultureInfo.InvariantCulture));
+					double wireFeedMax = (Settings[2]*60);
+					wireFeedMax = wireFeedMax/1000;
+					itm.SubItems.Add(Math.Round(wireFeedMax,1).ToString(CultureInfo.InvariantCulture));
 			
 					// Settings2[2] and Settings2[3] fill the current (A) and voltage (V) columns
 					// as stored, rounded to one decimal. Invariant culture keeps the decimal point
@@ -850,17 +850,17 @@ namespace TpsViewTorvavelInterface
 								itm.SubItems.Add(ScheduleName);
 							}
 
-							double Current = (Settings[1]*60);
-							Current = Current/1000;
-							itm.SubItems.Add(Math.Round(Current,1).ToString(CultureInfo.InvariantCulture));
+							double wireFeed = (Settings[1]*60);
+							wireFeed = wireFeed/1000;
+							itm.SubItems.Add(Math.Round(wireFeed,1).ToString(CultureInfo.InvariantCulture));
 			
-							double Current_Min = (Settings[0]*60);
-							Current_Min = Current_Min/1000;
-							itm.SubItems.Add(Math.Round(Current_Min,1).ToString(CultureInfo.InvariantCulture));
+							double wireFeedMin = (Settings[0]*60);
+							wireFeedMin = wireFeedMin/1000;
+							itm.SubItems.Add(Math.Round(wireFeedMin,1).ToString(CultureInfo.InvariantCulture));
 			
-							double Current_Max = (Settings[2]*60);
-							Current_Max = Current_Max/1000;
-							itm.SubItems.Add(Math.Round(Current_Max,1).ToString(CultureInfo.InvariantCulture));
+							double wireFeedMax = (Settings[2]*60);
+							wireFeedMax = wireFeedMax/1000;
+							itm.SubItems.Add(Math.Round(wireFeedMax,1).ToString(CultureInfo.InvariantCulture));
 			
 							itm.SubItems.Add(Math.Round(Settings2[2],1).ToString(CultureInfo.InvariantCulture));
 							itm.SubItems.Add(Math.Round(Settings2[3],1).ToString(CultureInfo.InvariantCulture));

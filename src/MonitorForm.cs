@@ -304,8 +304,8 @@ namespace TpsViewTorvavelInterface
 
 		void InitializeDataBinding()
 		{
-			SignalObject obj1;
-			obj1 = new SignalObject();
+			SignalObject weldingSimulationSignal;
+			weldingSimulationSignal = new SignalObject();
 
 			db_sig_WeldingSimulation = new SignalBindingSource();
 			// BeginInit and EndInit bracket the setup so the binding source does not resolve
@@ -320,10 +320,10 @@ namespace TpsViewTorvavelInterface
 				// Picks the digital output with index "31" on the weld system's I/O unit; an empty
 				// result makes signalNames[0] throw, which the constructor does not catch.
 				List<string> signalNames = cfdb.GetSignalNames(IOFilterTypes.Digital | IOFilterTypes.Output, _CommonData.SelectedWeldSystem.IoUnitName, new string[] { "31" });
-				obj1.Name = signalNames[0];
+				weldingSimulationSignal.Name = signalNames[0];
 			}
 
-			db_sig_WeldingSimulation.Signals.Add(obj1);
+			db_sig_WeldingSimulation.Signals.Add(weldingSimulationSignal);
 
 			db_sig_WeldingSimulation.EndInit();
 			((ISupportInitialize)db_sig_WeldingSimulation).EndInit();
@@ -669,34 +669,34 @@ namespace TpsViewTorvavelInterface
 			{
 				using (ConfigurationDatabaseHelper cfdb = new ConfigurationDatabaseHelper(_Controller))
 				{
-					string fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "VoltageMeas");
-					if (fpAP_IO_Name != String.Empty)
+					string ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "VoltageMeas");
+					if (ioSignalName != String.Empty)
 					{
-						aiVoltageMeas = _Controller.IOSystem.GetSignal(fpAP_IO_Name);
+						aiVoltageMeas = _Controller.IOSystem.GetSignal(ioSignalName);
 						if (aiVoltageMeas != null) aiVoltageMeas.Changed += new SignalChangedEventHandler(aiVoltageMeas_Changed);
 					}
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "CurrentMeas");
-					if (fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "CurrentMeas");
+					if (ioSignalName != String.Empty)
 					{
-						aiCurrentMeas = _Controller.IOSystem.GetSignal(fpAP_IO_Name);
+						aiCurrentMeas = _Controller.IOSystem.GetSignal(ioSignalName);
 						if (aiCurrentMeas != null) aiCurrentMeas.Changed += new SignalChangedEventHandler(aiCurrentMeas_Changed);
 					}
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "WireFeedMeas");
-					if (fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "WireFeedMeas");
+					if (ioSignalName != String.Empty)
 					{
-						aiWireSpeed = _Controller.IOSystem.GetSignal(fpAP_IO_Name);
+						aiWireSpeed = _Controller.IOSystem.GetSignal(ioSignalName);
 						if (aiWireSpeed != null) aiWireSpeed.Changed += new SignalChangedEventHandler(aiWireSpeed_Changed);
 					}
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "TcpSpeed");
-					if (aoTCPSpeed == null && fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "TcpSpeed");
+					if (aoTCPSpeed == null && ioSignalName != String.Empty)
 					{
-						aoTCPSpeed = _Controller.IOSystem.GetSignal(fpAP_IO_Name);
+						aoTCPSpeed = _Controller.IOSystem.GetSignal(ioSignalName);
 						if (aoTCPSpeed != null) aoTCPSpeed.Changed += new SignalChangedEventHandler(aoTCPSpeed_Changed);
 					}
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "JobPort");
-					if (_sig_JobNo == null && fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, _CommonData.ArcSystemNumber, "JobPort");
+					if (_sig_JobNo == null && ioSignalName != String.Empty)
 					{
-						_sig_JobNo = _Controller.IOSystem.GetSignal(fpAP_IO_Name) as GroupSignal;
+						_sig_JobNo = _Controller.IOSystem.GetSignal(ioSignalName) as GroupSignal;
 						if (_sig_JobNo != null) _sig_JobNo.Changed += new SignalChangedEventHandler(_sig_JobNo_Changed);
 					}
 				}
@@ -723,49 +723,49 @@ namespace TpsViewTorvavelInterface
 			{
 				using (ConfigurationDatabaseHelper cfdb = new ConfigurationDatabaseHelper(_Controller))
 				{
-					string fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "RobotReady");
+					string ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "RobotReady");
 					// A signal whose configured name comes back empty is skipped, and its lamp
 					// stays unchanged.
-					if (fpAP_IO_Name != String.Empty)
+					if (ioSignalName != String.Empty)
 					{
-						_sig_RobotReady = _Controller.IOSystem.GetSignal(fpAP_IO_Name) as DigitalSignal;
+						_sig_RobotReady = _Controller.IOSystem.GetSignal(ioSignalName) as DigitalSignal;
 						if (_sig_RobotReady != null) _sig_RobotReady.Changed += new SignalChangedEventHandler(_sig_RobotReady_Changed);
 					}
 
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "WelderRdyDO");
-					if (fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "WelderRdyDO");
+					if (ioSignalName != String.Empty)
 					{
-						_sig_WeldingStart = _Controller.IOSystem.GetSignal(fpAP_IO_Name) as DigitalSignal;
+						_sig_WeldingStart = _Controller.IOSystem.GetSignal(ioSignalName) as DigitalSignal;
 						if (_sig_WeldingStart != null) _sig_WeldingStart.Changed += new SignalChangedEventHandler(_sig_WeldingStart_Changed);
 					}
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "GasOn");
-					if (fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "GasOn");
+					if (ioSignalName != String.Empty)
 					{
-						_sig_GasTest = _Controller.IOSystem.GetSignal(fpAP_IO_Name) as DigitalSignal;
+						_sig_GasTest = _Controller.IOSystem.GetSignal(ioSignalName) as DigitalSignal;
 						if (_sig_GasTest != null) _sig_GasTest.Changed += new SignalChangedEventHandler(_sig_GasTest_Changed);
 					}
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "TouchSenseDO");
-					if (fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "TouchSenseDO");
+					if (ioSignalName != String.Empty)
 					{
-						_sig_TouchSensing = _Controller.IOSystem.GetSignal(fpAP_IO_Name) as DigitalSignal;
+						_sig_TouchSensing = _Controller.IOSystem.GetSignal(ioSignalName) as DigitalSignal;
 						if (_sig_TouchSensing != null) _sig_TouchSensing.Changed += new SignalChangedEventHandler(_sig_TouchSensing_Changed);
 					}
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "WelderReady");
-					if (fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "WelderReady");
+					if (ioSignalName != String.Empty)
 					{
-						_sig_PowerSourceReady = _Controller.IOSystem.GetSignal(fpAP_IO_Name) as DigitalSignal;
+						_sig_PowerSourceReady = _Controller.IOSystem.GetSignal(ioSignalName) as DigitalSignal;
 						if (_sig_PowerSourceReady != null) _sig_PowerSourceReady.Changed += new SignalChangedEventHandler(_sig_PowerSourceReady_Changed);
 					}
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "ArcEst");
-					if (fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "ArcEst");
+					if (ioSignalName != String.Empty)
 					{
-						_sig_ArcStable = _Controller.IOSystem.GetSignal(fpAP_IO_Name) as DigitalSignal;
+						_sig_ArcStable = _Controller.IOSystem.GetSignal(ioSignalName) as DigitalSignal;
 						if (_sig_ArcStable != null) _sig_ArcStable.Changed += new SignalChangedEventHandler(_sig_ArcStable_Changed);
 					}
-					fpAP_IO_Name = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "ModePort");
-					if (fpAP_IO_Name != String.Empty)
+					ioSignalName = cfdb.Get_TORVAVEL_EQUIP_IO_Name(_CommonData.TaskNumber, 1, "ModePort");
+					if (ioSignalName != String.Empty)
 					{
-						_sig_JobMode = _Controller.IOSystem.GetSignal(fpAP_IO_Name) as GroupSignal;
+						_sig_JobMode = _Controller.IOSystem.GetSignal(ioSignalName) as GroupSignal;
 						if (_sig_JobMode != null) _sig_JobMode.Changed += new SignalChangedEventHandler(_sig_JobMode_Changed);
 					}
 					// Processes

@@ -324,16 +324,16 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
             double UPM = this.GetItemValue("HOST_TAG_JOB_MIG_UPMM");
 
 
-            JobItemLimits jbLimts = this.GetItemLimits("HOST_TAG_JOB_MIG_VDCOMMAND");
+            JobItemLimits wireFeedLimits = this.GetItemLimits("HOST_TAG_JOB_MIG_VDCOMMAND");
 
             // Without VDCOMMAND limits both limit fields are written as 0.00.
             double WireFeedLimitMin = 0;
             double WireFeedLimitMax = 0;
 
-            if (jbLimts != null)
+            if (wireFeedLimits != null)
             {
-                WireFeedLimitMax = jbLimts.Max;
-                WireFeedLimitMin = jbLimts.Min;
+                WireFeedLimitMax = wireFeedLimits.Max;
+                WireFeedLimitMin = wireFeedLimits.Min;
             }
 
             string strDescription = this.Description;
