@@ -225,11 +225,10 @@ namespace TpsViewTorvavelInterface
         /// Serializes Jobs to Filename as XML. Returns true only when Serialize and Close both
         /// finish. A file that cannot be created or a serialization error returns false.
         /// </summary>
-        private bool pvSaveJobs(global::TpsViewTorvavelInterface.TorvavelHelpers.Jobs Jobs, string Filename)
+        private bool pvSaveJobs(Jobs Jobs, string Filename)
         {
             bool retVal = false;
-            XmlSerializer dataSer = new XmlSerializer(typeof(global::TpsViewTorvavelInterface.TorvavelHelpers.Jobs));
-            StringBuilder sb = new StringBuilder();
+            XmlSerializer dataSer = new XmlSerializer(typeof(Jobs));
             TextWriter tw = null;
             try
             {

@@ -67,7 +67,7 @@ namespace TpsViewTorvavelInterface
                 if (Weldsetting == null)
                 {
                     // Error
-                    GTPUMessageBox.Show(null, null as MessageBoxEventHandler, string.Format("This The characteristic line {0} does not exist in the database.\n({1}, {2})", CharacteristicLine, _Characteristics.GetDatabaseName, _Characteristics.GetDatabaseVersion));
+                    GTPUMessageBox.Show(null, null, string.Format("This The characteristic line {0} does not exist in the database.\n({1}, {2})", CharacteristicLine, _Characteristics.GetDatabaseName, _Characteristics.GetDatabaseVersion));
                     Cursor.Current = Cursors.Default;
                 }
                 else

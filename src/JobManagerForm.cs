@@ -510,9 +510,7 @@ namespace TpsViewTorvavelInterface
 			// and the welder accepts the updates. The dialogues are closed in every case.
 			if (C!=null)
 			{
-				bool V=_TorvavelManager.ApplyJobUpdates(ref _LoadedJob,true,false);
-				
-				if (V==true)
+				if (_TorvavelManager.ApplyJobUpdates(ref _LoadedJob,true,false))
 				{
 					_TorvavelManager.StoreJob();
 					_LoadedJob.UpdateJobProcWeldSchedule(_Characteristics,_CommonData);
@@ -1110,9 +1108,7 @@ namespace TpsViewTorvavelInterface
 								_LoadedJob.List[j].NewValue = restoredJob.List[j].Value;
 							}
 
-							bool V=_TorvavelManager.ApplyJobUpdates(ref _LoadedJob,true,false);
-				
-							if (V==true)
+							if (_TorvavelManager.ApplyJobUpdates(ref _LoadedJob,true,false))
 							{
 								_TorvavelManager.StoreJob(_LoadedJob.JobNumber);
 								_LoadedJob.UpdateJobProcWeldSchedule(_Characteristics,_CommonData);

@@ -242,7 +242,7 @@ namespace TpsViewTorvavelInterface.ControllerHelpers
                 string ind_rob_prop_on = _config.Read(uri.Split(new char[] { '/' }));
 
                 //Return ind_rob_prop_on is true, then at robot level else at system level
-                return System.Convert.ToBoolean(ind_rob_prop_on); ;
+                return System.Convert.ToBoolean(ind_rob_prop_on);
             }
             catch
             { }
@@ -271,8 +271,7 @@ namespace TpsViewTorvavelInterface.ControllerHelpers
 
                 //Read ARC_SYSTEM_PROP.Units from CONFIG/PROC/ARC_SYSTEM_PROP/{use_arc_sys_prop}/units
                 string arcSysPropUri = string.Format(ArcSystemPropUnitsUrlFormat, use_arc_sys_prop);
-                string weldSysUnits = _config.Read(arcSysPropUri.Split(new char[] { '/' }));
-                return weldSysUnits;
+                return _config.Read(arcSysPropUri.Split(new char[] { '/' }));
             }
             catch
             { }
@@ -456,10 +455,8 @@ namespace TpsViewTorvavelInterface.ControllerHelpers
                     if (IoSignal != string.Empty)
                     {
                         // Find specific IO Configuration Name
-                        uri = FronEquipIoArcEstUrlFormat;
-                        uri = string.Format(uri, IoSignal, ItemName);
-                        string ArcEstSignal = _config.Read(uri.Split(new char[] { '/' }));
-                        return ArcEstSignal;
+                        uri = string.Format(FronEquipIoArcEstUrlFormat, IoSignal, ItemName);
+                        return _config.Read(uri.Split(new char[] { '/' }));
                     }
                 }
             }

@@ -173,8 +173,6 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
         /// </summary>
         public Characteristic GetCharacteristic(int CharacteristicLine)
         {
-            Characteristic temp = null;
-
             try
             {
                 for (int i = 0; i < this.List.Count; i++)
@@ -187,7 +185,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
             {
             }
 
-            return temp;
+            return null;
         } // End of GetCharacteristic
 
         // This can be used if the file has been broken into lines.

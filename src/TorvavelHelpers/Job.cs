@@ -294,10 +294,10 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
             Characteristic c = characteristics.GetCharacteristic(this.GetCharacteristicLine());
 
             // Converts VDCOMMAND with * 1000 / 60. Example: 6 gives 100.00.
-            double wireFeedCentral = (double)this.GetItemValue("HOST_TAG_JOB_MIG_VDCOMMAND") * (double)1000 / (double)60;
-            double arcLengthcorrection = (double)this.GetItemValue("HOST_TAG_JOB_MIG_JOBARCLENGTHCORRECTION");
-            double arclencorrstat = (double)this.GetItemValue("HOST_TAG_MIG_ARCLENGTHCORR");
-            double pulsecorrection = (double)this.GetItemValue("HOST_TAG_JOB_MIG_DYNPULSCORR");
+            double wireFeedCentral = this.GetItemValue("HOST_TAG_JOB_MIG_VDCOMMAND") * 1000 / 60;
+            double arcLengthcorrection = this.GetItemValue("HOST_TAG_JOB_MIG_JOBARCLENGTHCORRECTION");
+            double arclencorrstat = this.GetItemValue("HOST_TAG_MIG_ARCLENGTHCORR");
+            double pulsecorrection = this.GetItemValue("HOST_TAG_JOB_MIG_DYNPULSCORR");
 
             // Both percentages are taken by magnitude: the minimum always lowers and the maximum
             // always raises the feed. Example: central 100, min 10, max 20 gives 90.00 and 120.00.

@@ -69,7 +69,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
 		}
 
 		public void Add(Job NewJob){
-			List.Add((Job) NewJob);
+			List.Add(NewJob);
 		}
 
 		private System.Collections.ArrayList List = new System.Collections.ArrayList();

@@ -251,7 +251,6 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers {
 		/// </summary>
 		/// <returns></returns>
 		public bool CreateJob(int jobNo){
-			TorvavelTag Tag = TorvavelTags.List.FindTag("HOST_TAG_JOB_COMMAND_CREATEJOB");
 			try{
 				if(SetJobNumber(jobNo)){
 					return CreateAndStoreJob();
@@ -628,7 +627,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers {
 			TorvavelTag Tag = TorvavelTags.List.FindTag("HOST_TAG_MATLIST_PTR");
 			try{
 				// The pointer is reset to zero so reading starts at the beginning of the list.
-				if(FronIO.Write((uint) Tag.Address, (uint) NextByteIndex)){
+				if(FronIO.Write((uint) Tag.Address, NextByteIndex)){
 					TorvavelTag FTag = TorvavelTags.List.FindTag("HOST_TAG_MATLIST_SIZE");
 					uint[] Values;
 					for(int i=0;i<5;i++) {

@@ -49,7 +49,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
 			// ListIndex records the position in the list, which lets callers reach adjacent tags
 			// by ListIndex + offset.
 			NewTorvavelTag.ListIndex = List.Count;
-			List.Add((TorvavelTag) NewTorvavelTag);
+			List.Add(NewTorvavelTag);
 		}
 
 		/// <summary>
@@ -170,7 +170,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
 		}
 
 		public void Add(TagSpecialValue NewTagSpecialValue){
-			List.Add((TagSpecialValue) NewTagSpecialValue);
+			List.Add(NewTagSpecialValue);
 		}
 
 		private ArrayList List = new ArrayList();
