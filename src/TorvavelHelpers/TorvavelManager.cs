@@ -13,7 +13,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers {
 		private int _minScheduleNumber=0;
 		private int _maxScheduleNumber=99;
 		public Jobs _AllJobs;
-		private string[] TorvavelPowerSourceModeString = new string[9];
+		private string[] TorvavelPowerSourceModeString = new string[(int) TorvavelPowerSourceMode.enumSize + 1];
 		
 		
 			//class constructor
@@ -145,8 +145,8 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers {
 		}
 		
 		public string GetPowerSourceModeString(TorvavelPowerSourceMode mode){
-			// Modes at or above 8 map to the "Unknown" entry at index 8.
-			return this.TorvavelPowerSourceModeString[(int)mode < 8 ? (int)mode : 8];
+			// Modes at or above enumSize map to the "Unknown" entry at index enumSize.
+			return this.TorvavelPowerSourceModeString[mode < TorvavelPowerSourceMode.enumSize ? (int)mode : (int)TorvavelPowerSourceMode.enumSize];
 		}
 		
 		/// <summary>
@@ -745,7 +745,7 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers {
 			TorvavelPowerSourceModeString[(uint) TorvavelPowerSourceMode.CC_CV] = "CC/CV";
 			TorvavelPowerSourceModeString[(uint) TorvavelPowerSourceMode.TIG] = "TIG";
 			TorvavelPowerSourceModeString[(uint) TorvavelPowerSourceMode.MIG_CMT] = "MIG/MAG CMT";
-			TorvavelPowerSourceModeString[8] = "Unknown";
+			TorvavelPowerSourceModeString[(uint) TorvavelPowerSourceMode.enumSize] = "Unknown";
 		}
 		
 
