@@ -634,7 +634,7 @@ namespace TpsViewTorvavelInterface.ControllerHelpers
                             String eqClassPropertyName = cdh.Get_ARC_EQUIP_CLASS_welder_type(taskloop, systemLoop);
                             if (eqClassPropertyName == "FronTPSInt")
                             {
-                                String IoUnitName = cdh.Get_TORVAVEL_EQUIP_IO_Name(taskloop, systemLoop, "ArcEst");
+                                String arcEstSignalName = cdh.Get_TORVAVEL_EQUIP_IO_Name(taskloop, systemLoop, "ArcEst");
                                 String units = GetUnitsFromProc(cdh, taskloop, systemLoop);
 
                                 string deviceNetUnitName = "";
@@ -644,9 +644,9 @@ namespace TpsViewTorvavelInterface.ControllerHelpers
                                 // Without an ArcEst signal, the device, vendor and product stay
                                 // empty strings. A null from ReadProperty becomes empty in the
                                 // constructor.
-                                if (IoUnitName != null && IoUnitName != "")
+                                if (arcEstSignalName != null && arcEstSignalName != "")
                                 {
-                                    deviceNetUnitName = cdh.ReadProperty(ConfigurationDatabaseHelper.EioTypeName.EioSignal, IoUnitName, "Device");
+                                    deviceNetUnitName = cdh.ReadProperty(ConfigurationDatabaseHelper.EioTypeName.EioSignal, arcEstSignalName, "Device");
                                     deviceNetVendorId = cdh.ReadProperty(ConfigurationDatabaseHelper.EioTypeName.EioUnit, deviceNetUnitName, "VendorId");
                                     deviceNetProductCode = cdh.ReadProperty(ConfigurationDatabaseHelper.EioTypeName.EioUnit, deviceNetUnitName, "ProductCode");
                                 }
