@@ -912,17 +912,17 @@ namespace TpsViewTorvavelInterface.TorvavelHelpers
                     _writeEvent.Close();
                     _writeResetEvent.Close();
                     _readEvent.Close();
+
+                    if (_configHelper != null)
+                    {
+                        _configHelper.Dispose();
+                        _configHelper = null;
+                    }
                 }
 
                 if (_controller != null)
                 {
                     _controller = null;
-                }
-
-                if (disposing && _configHelper != null)
-                {
-                    _configHelper.Dispose();
-                    _configHelper = null;
                 }
 
                 _disposed = true;
